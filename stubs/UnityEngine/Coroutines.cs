@@ -37,8 +37,7 @@ namespace UnityEngine
     {
         internal bool doneValue;
         public bool isDone => doneValue;
-        public float progress => doneValue ? 1f : 0f;
+        public float progress => doneValue ? 1f : allowSceneActivation ? 0f : 0.9f;
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
     }
 }
