@@ -120,6 +120,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
+            if (isAsset || !activeInHierarchy) return;
             bool received = false;
             foreach (var c in components.ToArray())
                 if (c is MonoBehaviour mb && !mb.dead)
