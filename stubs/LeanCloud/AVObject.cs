@@ -1,0 +1,130 @@
+// Stand-in for the LeanCloud backend service: client objects, users, files and errors.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace LeanCloud
+{
+    public class AVException : Exception
+    {
+        public int Code { get; }
+        public AVException(int code, string message) : base(message) { Code = code; }
+    }
+
+    public class AVFile
+    {
+        public string Name { get; }
+        public string Url { get; }
+        internal AVFile(string name, string url) { Name = name; Url = url; }
+    }
+
+    public class AVObject
+    {
+        internal readonly Dictionary<string, object> fields = new Dictionary<string, object>();
+
+        public string ClassName { get; }
+        public string ObjectId { get; internal set; }
+        public DateTime? UpdatedAt { get; internal set; }
+
+        public AVObject(string className) { ClassName = className; }
+
+        public object this[string key]
+        {
+            get { lock (fields) return fields[key]; }
+            set { lock (fields) fields[key] = value; }
+        }
+
+        public void Add(string key, object value) { lock (fields) fields.Add(key, value); }
+
+        public T Get<T>(string key)
+        {
+            object v = this[key];
+            if (v == null || v is T) return (T)v;
+            return (T)Convert.ChangeType(v, typeof(T), CultureInfo.InvariantCulture);
+        }
+
+        public Task SaveAsync()
+        {
+            Dictionary<string, object> values = Snapshot();
+            return Task.Run(() =>
+            {
+                lock (AVServer.Gate) Fill(AVServer.Save(ClassName, ObjectId, values));
+            });
+        }
+
+        internal Dictionary<string, object> Snapshot() { lock (fields) return new Dictionary<string, object>(fields); }
+
+        internal void Fill(AVServer.Record r)
+        {
+            ObjectId = r.Id;
+            UpdatedAt = r.UpdatedAt;
+            lock (fields) foreach (var kv in r.Fields) fields[kv.Key] = kv.Value;
+        }
+
+        internal static AVObject FromRecord(string className, AVServer.Record r)
+        {
+            AVObject o = className == "_User" ? new AVUser() : new AVObject(className);
+            o.Fill(r);
+            return o;
+        }
+    }
+
+    public class AVUser : AVObject
+    {
+        internal static volatile AVUser current;
+        string password;
+
+        public AVUser() : base("_User") { }
+
+        public static AVUser CurrentUser => current;
+
+        public static AVQuery<AVUser> Query => new AVQuery<AVUser>("_User");
+
+        public string Username
+        {
+            get { lock (fields) return fields.TryGetValue("username", out var v) ? (string)v : null; }
+            set { this["username"] = value; }
+        }
+
+        public string Password { set { password = value; } }
+
+        public Task SignUpAsync()
+        {
+            Dictionary<string, object> values = Snapshot();
+            string name = Username, pw = password;
+            return Task.Run(() =>
+            {
+                if (string.IsNullOrEmpty(name)) throw new AVException(200, "Username is missing or empty");
+                if (string.IsNullOrEmpty(pw)) throw new AVException(201, "Password is missing or empty");
+                lock (AVServer.Gate)
+                {
+                    if (AVServer.Table("_User").Any(r => Equals(r.Fields.GetValueOrDefault("username"), name)))
+                        throw new AVException(202, "Username has already been taken.");
+                    AVServer.Record rec = AVServer.Save("_User", null, values);
+                    rec.Password = pw;
+                    Fill(rec);
+                }
+                current = this;
+            });
+        }
+
+        public static Task<AVUser> LogInAsync(string username, string password)
+        {
+            return Task.Run(() =>
+            {
+                AVUser user;
+                lock (AVServer.Gate)
+                {
+                    AVServer.Record rec = AVServer.Table("_User").FirstOrDefault(r => Equals(r.Fields.GetValueOrDefault("username"), username));
+                    if (rec == null) throw new AVException(211, "Could not find user.");
+                    if (rec.Password != password) throw new AVException(210, "The username and password mismatch.");
+                    user = (AVUser)FromRecord("_User", rec);
+                }
+                current = user;
+                return user;
+            });
+        }
+    }
+}
