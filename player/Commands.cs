@@ -53,6 +53,10 @@ namespace Player
                 Console.WriteLine("error: " + e.Message);
                 return true;
             }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
             Host.Frame();
             return true;
         }
@@ -116,11 +120,8 @@ namespace Player
 
         static void Focus(bool focus)
         {
-            foreach (MonoBehaviour b in All().SelectMany(g => g.GetComponents<MonoBehaviour>()).ToList())
-            {
-                MethodInfo m = b.GetType().GetMethod("OnApplicationFocus", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-                if (b != null && m != null) m.Invoke(b, new object[] { focus });
-            }
+            foreach (GameObject go in All().Where(g => g.activeInHierarchy).ToList())
+                go.SendMessage("OnApplicationFocus", focus, SendMessageOptions.DontRequireReceiver);
         }
 
         static string Path(Transform t) => t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
