@@ -147,7 +147,7 @@ public class LeaderboardUI : MonoSingleton<LeaderboardUI>
 	public  void ReturnToMain ()
 	{
 		//返回到主场景
-		SceneManager.LoadScene ("LevelChoose");
+		SceneManager.LoadScene ("main");
 	}
 
 	void Start()

@@ -806,7 +806,7 @@ public class PlayerController : MonoBehaviour
                 StartCoroutine("WaitBaTi", _value0_bati);
                 break;
             case "shuaxin":
-                Golbal.UseSkillShanXian++;
+                Golbal.UseSkillShuaXin++;
                 GameObject _shuaxin = (GameObject)Instantiate(effect_skill_shuaxin, hero_v_hit.position, Quaternion.identity);
                 _shuaxin.transform.parent = hero_v_hit;
                 MonoSingleton<LevelEndlessManager>.Instance.theLevelEndLessUI.SKillReset();

@@ -186,7 +186,7 @@ public class UpdateAchievementGameOver : MonoBehaviour
         date23["value"] = tempvalue23;
         DateBase.db.Update<DateBase.Date>("dates", date23);
         //砸碎南瓜头2
-        var date24 = DateBase.db.SelectKey<DateBase.Date>("dates", "achievement_killNanGuaTou01");
+        var date24 = DateBase.db.SelectKey<DateBase.Date>("dates", "achievement_killNanGuaTou02");
         int tempvalue24 = (int)date24["value"];
         tempvalue24 += Golbal.Killed_nanGuaTou;
         date24["value"] = tempvalue24;
@@ -194,13 +194,13 @@ public class UpdateAchievementGameOver : MonoBehaviour
         //隔空灭掉红猫星星1
         var date25 = DateBase.db.SelectKey<DateBase.Date>("dates", "achievement_killHongMaoXingXing01");
         int tempvalue25 = (int)date25["value"];
-        tempvalue25 += Golbal.Killed_nanGuaTou;
+        tempvalue25 += Golbal.Killed_hongMaoXingXing;
         date25["value"] = tempvalue25;
         DateBase.db.Update<DateBase.Date>("dates", date25);
         //隔空灭掉红猫星星2
         var date26 = DateBase.db.SelectKey<DateBase.Date>("dates", "achievement_killHongMaoXingXing02");
         int tempvalue26 = (int)date26["value"];
-        tempvalue26 += Golbal.Killed_nanGuaTou;
+        tempvalue26 += Golbal.Killed_hongMaoXingXing;
         date26["value"] = tempvalue26;
         DateBase.db.Update<DateBase.Date>("dates", date26);
         //爆掉子爆兵1
