@@ -78,23 +78,19 @@ namespace Player
             }
         }
 
-        /// <summary>OBJ: a path of names from a root ("Canvas/Panel/Button"), or a name (first active match, else any).</summary>
+        /// <summary>OBJ: a name, or a path of names from any object ("Canvas/Panel/Button", "Panel/Button"); the first active match, else any.</summary>
         public static GameObject Find(string obj)
         {
-            if (obj.Contains('/'))
+            string[] names = obj.Split('/');
+            var found = new List<GameObject>();
+            foreach (GameObject go in All())
             {
-                string[] names = obj.Split('/');
-                foreach (GameObject root in Host.Roots().OrderBy(g => g.activeSelf ? 0 : 1))
-                {
-                    if (root.name != names[0]) continue;
-                    Transform t = root.transform;
-                    for (int i = 1; i < names.Length && t != null; i++) t = t.Find(names[i]);
-                    if (t != null) return t.gameObject;
-                }
-                return null;
+                if (go.name != names[0]) continue;
+                Transform t = go.transform;
+                for (int i = 1; i < names.Length && t != null; i++) t = t.Find(names[i]);
+                if (t != null) found.Add(t.gameObject);
             }
-            var all = All().Where(g => g.name == obj).ToList();
-            return all.FirstOrDefault(g => g.activeInHierarchy) ?? all.FirstOrDefault();
+            return found.FirstOrDefault(g => g.activeInHierarchy) ?? found.FirstOrDefault();
         }
 
         static void Send(GameObject go, string method, string arg)

@@ -14,6 +14,8 @@ namespace Tests
     public sealed class World : IDisposable
     {
         static List<(FieldInfo field, object value, bool clear)> statics;
+        static NetworkReachability reachability;
+        static SystemLanguage language;
         readonly TextWriter realOut = Console.Out;
         readonly StringWriter log = new StringWriter();
         readonly bool ownsData;
@@ -30,9 +32,13 @@ namespace Tests
             if (statics == null)
             {
                 statics = Snapshot();
+                reachability = Host.InternetReachability;
+                language = Host.Language;
                 Scenes.RegisterAll();
             }
             Host.Reset();
+            Host.InternetReachability = reachability;
+            Host.Language = language;
             foreach (var (field, value, clear) in statics)
             {
                 if (!field.IsInitOnly) field.SetValue(null, value);
