@@ -159,6 +159,7 @@ namespace Player
                 for (Transform p = go.transform.parent; p != null; p = p.parent) depth++;
                 Console.WriteLine(new string(' ', 2 * depth) + go.name + State(go));
             }
+            foreach (string area in Host.GuiTextAreas) Console.WriteLine("gui text area:\n" + area);
         }
     }
 }
