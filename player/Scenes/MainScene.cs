@@ -97,6 +97,8 @@ namespace Player
             LeaderboardUI board = Add<LeaderboardUI>("LeaderboardUI", canvas);
             board.LeaderboardPanel = Rect("LeaderboardPanel", board);
             OnClick(Button("closeBtn", board.LeaderboardPanel), board, "CloseLeaderboardPanel");
+            foreach (string score in new[] { "scoreGolbal", "scoreJuggernaut", "scoreCentaurWarrunner", "scoreOmniKnight" })
+                OnClick(Button(score, board.LeaderboardPanel), board, "RefreshLeaderboardWithScoreName", score);
             board.UserArry = new Transform[30];
             for (int i = 0; i < 30; i++) board.UserArry[i] = Row("user" + (i + 1), board.LeaderboardPanel);
             board.UserSelf = Row("UserSelf", board.LeaderboardPanel);
