@@ -273,7 +273,7 @@ namespace Tests
             Assert.True(Active(w, "Item06"));
 
             string output = w.Run("click Item02", "wait 0.2");
-            Assert.Equal("2", Golbal.PayID);
+            Assert.Equal("1", Golbal.PayID);
             Assert.Contains("------------PayResult={\"result\":\"1\"", output);
             Assert.Contains("Tips: 购买失败!", output);
             Assert.Equal(0, Get("common", "gem"));

@@ -1,4 +1,4 @@
-// Stand-in for the shop scene file: gold and gem tabs, gem-to-gold items, gem packs 1 to 6 (5 and 6 as Item05/Item06).
+// Stand-in for the shop scene file: gold and gem tabs, gem-to-gold items, gem packs Item01 to Item06 (pay ids 0 to 5).
 using UnityEngine;
 using UnityEngine.UI;
 using static Player.Build;
@@ -30,7 +30,7 @@ namespace Player
             RectTransform gem = Rect("GemPanel", ui);
             gem.gameObject.SetActive(false);
             ui.GemToggle.onValueChanged.AddListener(gem.gameObject.SetActive);
-            for (int i = 1; i <= 6; i++) OnClick(Button("Item0" + i, gem), ui, "BuyGem", i.ToString());
+            for (int i = 1; i <= 6; i++) OnClick(Button("Item0" + i, gem), ui, "BuyGem", (i - 1).ToString()); // pay ids 0-5: the packs YiJieSDKManager grants
             ui.Item05 = gem.Find("Item05").gameObject;
             ui.Item06 = gem.Find("Item06").gameObject;
             ScreenParts.Back(ui, "RetunToMain");
