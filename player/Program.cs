@@ -8,6 +8,9 @@ namespace Player
     {
         public static int Main(string[] args)
         {
+            // The build's pay channel (Golbal.thePayChannel), e.g. 移动基地; default: the default build's.
+            string channel = Environment.GetEnvironmentVariable("GAME_PAY_CHANNEL");
+            if (!string.IsNullOrEmpty(channel)) Golbal.thePayChannel = Enum.Parse<Golbal.PayChannel>(channel);
             Start(args.Length > 0 ? args[0] : "StartUp");
             string line;
             while (!Host.QuitRequested && (line = Console.ReadLine()) != null)

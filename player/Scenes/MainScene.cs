@@ -23,6 +23,8 @@ namespace Player
             Button danRen = OnClick(Button("DanRenMode", ui), ui, "OpenDanRenMode");
             OnClick(Button("SetupBtn", ui), ui, "OpenSetupPanel");
             OnClick(Button("LeaderboardBtn", ui), ui, "OpenLeaderboard");
+            foreach (string screen in new[] { "hero", "skill", "courier", "achievement", "shop", "monster" })
+                OnClick(Button(char.ToUpper(screen[0]) + screen.Substring(1) + "Btn", ui), ui, "LoadScene", screen);
 
             RectTransform heroes = ui.DanRenModeHeroListPanel = Rect("DanRenModeHeroListPanel", ui);
             var group = Add<ToggleGroup>(heroes.gameObject);
