@@ -150,7 +150,7 @@ public class UpdateAchievementGameOver : MonoBehaviour
         date17["value"] = tempvalue17;
         DateBase.db.Update<DateBase.Date>("dates", date17);
         //水晶刀子人2
-        var date18 = DateBase.db.SelectKey<DateBase.Date>("dates", "achievement_killDaoZiGem01");
+        var date18 = DateBase.db.SelectKey<DateBase.Date>("dates", "achievement_killDaoZiGem02");
         int tempvalue18 = (int)date18["value"];
         tempvalue18 += Golbal.Killed_daoZiGem;
         date18["value"] = tempvalue18;
