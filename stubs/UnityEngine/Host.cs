@@ -107,7 +107,13 @@ namespace UnityEngine
         public static void Wait(float seconds)
         {
             int frames = (int)Math.Ceiling(seconds / FixedStep - 1e-4);
-            for (int i = 0; i < frames; i++) { Frame(); Thread.Sleep(1); }
+            for (int i = 0; i < frames; i++)
+            {
+                // Worker-thread work queued but not yet picked up gets a moment to run before the frame.
+                for (int n = 0; n < 10 && ThreadPool.PendingWorkItemCount > 0; n++) Thread.Sleep(1);
+                Frame();
+                Thread.Sleep(1);
+            }
         }
 
         public static void Frame()
