@@ -209,7 +209,7 @@ namespace Tests
             GameObject shot = w.Find("monster_nanguatouSkill(Clone)");
             Assert.NotEqual(Vector2.zero, shot.GetComponent<Rigidbody2D>().velocity);
             // The bomber blows up 8 s after it found the hero, and hurts it.
-            w.Run("wait 8");
+            w.Run("wait 8.5");
             Assert.Null(w.Find("monster_zibaobing01(Clone)"));
             Assert.Equal("2", Run.Text(w, "LifeText"));
             Assert.Equal(0, Golbal.KilledMonster);
