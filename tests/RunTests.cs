@@ -1,5 +1,4 @@
 // Tests of jobs J24–J31: the endless run (start, running, jump, contacts, monsters, skills, life and end, pause).
-using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -61,9 +60,10 @@ namespace Tests
         [Fact]
         public void J24_Run_starts_with_saved_hero_courier_map_hud_and_counters_reset()
         {
-            Golbal.GoldValue = 99;
-            Golbal.KilledMonster = 3;
             using var w = Run.Start(false, ("currectHero.0", "juggernaut"), ("currectCourier.name", "donkey"), ("hero_juggernaut.skillSlot2", "cili"));
+            Golbal.GoldValue = 99;   // a previous run's totals
+            Golbal.KilledMonster = 3;
+            w.Run("scene levelEndLess", "wait 0.1");
             Assert.Equal(Golbal.CurrectHero.juggernaut, Golbal.theCurrectHero);
             GameObject hero = w.Find("juggernaut(Clone)");
             Assert.Same(hero, Run.HeroObject);
@@ -98,7 +98,7 @@ namespace Tests
             Assert.Equal(hero.position.x + 3.5f, Camera.main.transform.position.x, 0);
             Assert.True(Run.Count("mountain01(Clone)") + Run.Count("mountain02(Clone)") + Run.Count("mountain03(Clone)") >= 4);
             // Coins spin (EffectRotate); a rune flies ahead of the hero (RuneConroller).
-            Transform coin = Player.Commands.All().First(g => g.name == "gold").transform;
+            Transform coin = Object.Instantiate(Object.FindObjectOfType<LoadEndLessMap>().gold[0]).GetChild(0);
             Quaternion turn = coin.rotation;
             var rune = (GameObject)Object.Instantiate(Resources.Load("effect/other/effect_other_rune"), hero.position, Quaternion.identity);
             w.Run("wait 1");
