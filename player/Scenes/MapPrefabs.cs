@@ -79,7 +79,8 @@ namespace Player
         static Transform Gold(string name, int coins)
         {
             GameObject g = Go(name);
-            for (int i = 0; i < coins; i++) Coin(g, i - (coins - 1) / 2f, 0.5f + (coins > 3 ? 1f - System.Math.Abs(i - 2) * 0.4f : 0f));
+            for (int i = 0; i < coins; i++)   // a row of three, or an arch of five
+                Coin(g, i - (coins - 1) / 2f, coins > 3 ? 0.5f + (2 - System.Math.Abs(i - 2)) * 0.4f : 0.5f);
             return g.transform;
         }
 
