@@ -264,6 +264,9 @@ namespace Tests
             Run.Touch(w.Find("effect_skill_shandian01(Clone)"), pig);
             Run.Touch(w.Find("effect_skill_shandian02(Clone)"), pig);
             Assert.Equal(2, Golbal.Killed_yeZhu);
+            // The cannon, equipped under its skill key.
+            w.Run("send centaurWarrunner(Clone) UseSkill dapao", "wait 1");
+            Assert.Equal(1, Golbal.UseSkillDaPao);
         }
 
         static void Pit(World w) =>

@@ -811,7 +811,7 @@ public class PlayerController : MonoBehaviour
                 _shuaxin.transform.parent = hero_v_hit;
                 MonoSingleton<LevelEndlessManager>.Instance.theLevelEndLessUI.SKillReset();
                 break;
-            case "renjiandapao":
+            case "dapao":
                 Golbal.UseSkillDaPao++;
 
                 StopCoroutine("WaitRenPinDaPao");
