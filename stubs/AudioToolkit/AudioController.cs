@@ -28,9 +28,4 @@ public static class AudioController
         categoryVolumes[name] = volume;
         Debug.Log("AudioController: SetCategoryVolume " + name + " " + volume);
     }
-
-    public static float GetCategoryVolume(string name)
-    {
-        return categoryVolumes.TryGetValue(name, out var v) ? v : 1f;
-    }
 }

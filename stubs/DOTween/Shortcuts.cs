@@ -60,7 +60,7 @@ namespace DG.Tweening
         {
             Vector3 s = default(Vector3);
             return DOTween.To(t, duration, () => s = t.position, p => t.position = L(s, end, p),
-                () => { Vector3 d = new Vector3(end.x - s.x, end.y - s.y, end.z - s.z); return (float)Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z); });
+                () => (end - s).magnitude);
         }
 
         public static Tweener DOMoveX(this Transform t, float end, float duration)
@@ -101,31 +101,30 @@ namespace DG.Tweening
             float last = 0;
             return DOTween.To(t, duration, () => last = 0, p =>
             {
-                Vector3 v = t.position;
                 float k = p - last;
                 last = p;
-                t.position = new Vector3(v.x + by.x * k, v.y + by.y * k, v.z + by.z * k);
-            }, () => (float)Math.Sqrt(by.x * by.x + by.y * by.y + by.z * by.z));
+                t.position = t.position + by * k;
+            }, () => by.magnitude);
         }
 
-        public static Tweener DOShakeRotation(this Camera c, float duration, float strength = 90, int vibrato = 10, float randomness = 90, bool fadeOut = true)
+        public static Tweener DOShakeRotation(this Camera c, float duration, float strength, int vibrato, float randomness)
         {
-            return Shake(c, c.transform, duration, strength, vibrato, randomness, fadeOut, true);
+            return Shake(c, c.transform, duration, strength, vibrato, randomness, true);
         }
 
-        public static Tweener DOShakeRotation(this Transform t, float duration, float strength = 90, int vibrato = 10, float randomness = 90, bool fadeOut = true)
+        public static Tweener DOShakeRotation(this Transform t, float duration, float strength, int vibrato, float randomness)
         {
-            return Shake(t, t, duration, strength, vibrato, randomness, fadeOut, true);
+            return Shake(t, t, duration, strength, vibrato, randomness, true);
         }
 
-        public static Tweener DOShakeScale(this Transform t, float duration, float strength = 1, int vibrato = 10, float randomness = 90, bool fadeOut = true)
+        public static Tweener DOShakeScale(this Transform t, float duration, float strength, int vibrato, float randomness)
         {
-            return Shake(t, t, duration, strength, vibrato, randomness, fadeOut, false);
+            return Shake(t, t, duration, strength, vibrato, randomness, false);
         }
 
         // Random offsets (vibrato per second, each turned up to `randomness` degrees off the reverse of the
-        // last one), shrinking to nothing when fadeOut; it starts and ends at the original value.
-        static Tweener Shake(object target, Transform t, float duration, float strength, int vibrato, float randomness, bool fadeOut, bool rotation)
+        // last one), shrinking to nothing; it starts and ends at the original value.
+        static Tweener Shake(object target, Transform t, float duration, float strength, int vibrato, float randomness, bool rotation)
         {
             Quaternion r0 = default(Quaternion);
             Vector3 s0 = default(Vector3);
@@ -138,9 +137,8 @@ namespace DG.Tweening
                 Vector3 dir = Dir(new Vector3(1, 0, 0), 180f);
                 for (int i = 1; i < n; i++)
                 {
-                    dir = Dir(new Vector3(-dir.x, -dir.y, -dir.z), randomness);
-                    float m = strength * (fadeOut ? 1f - (float)i / n : 1f);
-                    pts[i] = new Vector3(dir.x * m, dir.y * m, dir.z * m);
+                    dir = Dir(-dir, randomness);
+                    pts[i] = dir * (strength * (1f - (float)i / n));
                 }
             }, p =>
             {
@@ -148,7 +146,7 @@ namespace DG.Tweening
                 int i = Math.Min((int)f, pts.Length - 2);
                 Vector3 o = L(pts[i], pts[i + 1], f - i);
                 if (rotation) t.localRotation = r0 * Quaternion.Euler(o);
-                else t.localScale = new Vector3(s0.x + o.x, s0.y + o.y, s0.z + o.z);
+                else t.localScale = s0 + o;
             });
             return tw.SetEase(Ease.Linear);
         }
@@ -157,14 +155,14 @@ namespace DG.Tweening
         static Vector3 Dir(Vector3 from, float spread)
         {
             float k = spread / 90f;
-            float x = from.x + k * (float)(rnd.NextDouble() * 2 - 1), y = from.y + k * (float)(rnd.NextDouble() * 2 - 1), z = from.z + k * (float)(rnd.NextDouble() * 2 - 1);
-            float len = (float)Math.Sqrt(x * x + y * y + z * z);
-            return len < 1e-4f ? from : new Vector3(x / len, y / len, z / len);
+            var v = new Vector3(from.x + k * (float)(rnd.NextDouble() * 2 - 1), from.y + k * (float)(rnd.NextDouble() * 2 - 1), from.z + k * (float)(rnd.NextDouble() * 2 - 1));
+            float len = v.magnitude;
+            return len < 1e-4f ? from : v / len;
         }
 
-        public static int DOKill(this Component target, bool complete = false)
+        public static void DOKill(this Component target)
         {
-            return DOTween.Kill(target, complete);
+            DOTween.Kill(target);
         }
     }
 }

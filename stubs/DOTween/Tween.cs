@@ -116,10 +116,10 @@ namespace DG.Tweening
             return all;
         }
 
-        internal void Kill(object target, ref int n)
+        internal void Kill(object target)
         {
             foreach (var it in items)
-                if (!it.Value.killed && Equals(it.Value.target, target)) { it.Value.killed = true; n++; }
+                if (Equals(it.Value.target, target)) it.Value.killed = true;
         }
     }
 
@@ -130,15 +130,13 @@ namespace DG.Tweening
 
         public static Sequence Sequence() { return Add(new Sequence()); }
 
-        public static int Kill(object target, bool complete = false)
+        public static void Kill(object target)
         {
-            int n = 0;
             foreach (var t in active)
             {
-                if (!t.killed && Equals(t.target, target)) { t.killed = true; n++; }
-                if (t is Sequence s) s.Kill(target, ref n);
+                if (Equals(t.target, target)) t.killed = true;
+                if (t is Sequence s) s.Kill(target);
             }
-            return n;
         }
 
         internal static Tweener To(object target, float duration, Action begin, Action<float> apply, Func<float> distance = null)

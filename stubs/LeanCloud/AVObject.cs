@@ -9,8 +9,7 @@ namespace LeanCloud
 {
     public class AVException : Exception
     {
-        public int Code { get; }
-        public AVException(int code, string message) : base(message) { Code = code; }
+        public AVException(string message) : base(message) { }
     }
 
     public class AVFile
@@ -96,12 +95,12 @@ namespace LeanCloud
             string name = Username, pw = password;
             return Task.Run(() =>
             {
-                if (string.IsNullOrEmpty(name)) throw new AVException(200, "Username is missing or empty");
-                if (string.IsNullOrEmpty(pw)) throw new AVException(201, "Password is missing or empty");
+                if (string.IsNullOrEmpty(name)) throw new AVException("Username is missing or empty");
+                if (string.IsNullOrEmpty(pw)) throw new AVException("Password is missing or empty");
                 lock (AVServer.Gate)
                 {
                     if (AVServer.Table("_User").Any(r => Equals(r.Fields.GetValueOrDefault("username"), name)))
-                        throw new AVException(202, "Username has already been taken.");
+                        throw new AVException("Username has already been taken.");
                     AVServer.Record rec = AVServer.Save("_User", null, values);
                     rec.Password = pw;
                     Fill(rec);
@@ -118,8 +117,8 @@ namespace LeanCloud
                 lock (AVServer.Gate)
                 {
                     AVServer.Record rec = AVServer.Table("_User").FirstOrDefault(r => Equals(r.Fields.GetValueOrDefault("username"), username));
-                    if (rec == null) throw new AVException(211, "Could not find user.");
-                    if (rec.Password != password) throw new AVException(210, "The username and password mismatch.");
+                    if (rec == null) throw new AVException("Could not find user.");
+                    if (rec.Password != password) throw new AVException("The username and password mismatch.");
                     user = (AVUser)FromRecord("_User", rec);
                 }
                 current = user;

@@ -39,7 +39,7 @@ namespace LeanCloud
                 lock (AVServer.Gate)
                 {
                     AVServer.Record r = AVServer.Find(className, objectId);
-                    if (r == null) throw new AVException(101, "Object not found.");
+                    if (r == null) throw new AVException("Object not found.");
                     return (T)AVObject.FromRecord(className, r);
                 }
             });

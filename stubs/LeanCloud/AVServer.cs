@@ -96,7 +96,7 @@ namespace LeanCloud
         internal static Record Save(string className, string id, Dictionary<string, object> values)
         {
             Record r = id == null ? null : Find(className, id);
-            if (id != null && r == null) throw new AVException(101, "Object not found.");
+            if (id != null && r == null) throw new AVException("Object not found.");
             if (r == null)
             {
                 r = new Record { Id = NewId(), CreatedAt = DateTime.Now };

@@ -1,6 +1,4 @@
 // Stand-in for Unity's engine (UnityEngine): Animator state, kept but not animated.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public struct AnimatorStateInfo
@@ -11,7 +9,6 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         int state;
-        readonly HashSet<int> triggers = new HashSet<int>();
         public float speed = 1f;
 
         // A fixed 32-bit FNV-1a of the UTF-8 name, the same in every run.
@@ -22,11 +19,11 @@ namespace UnityEngine
             return (int)h;
         }
 
-        public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity) { state = stateNameHash; }
-        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { state = StringToHash(stateName); }
+        public void Play(int stateNameHash) { state = stateNameHash; }
+        public void Play(string stateName) { state = StringToHash(stateName); }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { shortNameHash = state }; }
 
-        public void SetTrigger(int id) { triggers.Add(id); }
+        public void SetTrigger(int id) { }
     }
 }

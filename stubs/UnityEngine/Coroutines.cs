@@ -1,5 +1,4 @@
 // Stand-in for Unity's engine (UnityEngine): coroutines and what they can wait for.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -10,7 +9,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal IEnumerator routine;
         internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object waitFor;
@@ -37,7 +35,6 @@ namespace UnityEngine
     {
         internal bool doneValue;
         public bool isDone => doneValue;
-        public float progress => doneValue ? 1f : allowSceneActivation ? 0f : 0.9f;
         public bool allowSceneActivation { get; set; } = true;
     }
 }

@@ -10,7 +10,6 @@ namespace UnityEngine
         public static float deltaTime => Host.deltaTime;
         public static float unscaledDeltaTime => Host.FixedStep;
         public static float time => (float)Host.time;
-        public static float unscaledTime => (float)Host.unscaledTime;
         public static float timeSinceLevelLoad => (float)(Host.time - Host.levelLoadTime);
         public static float timeScale { get => Host.timeScale; set => Host.timeScale = Math.Max(0f, value); }
     }
@@ -28,7 +27,6 @@ namespace UnityEngine
     {
         public static bool GetKey(KeyCode key) => Host.keysDown.Contains(key);
         public static bool GetKeyDown(KeyCode key) => Host.keysDown.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => Host.keysUp.Contains(key) && !Host.keysDown.Contains(key);
     }
 
     public static class Screen

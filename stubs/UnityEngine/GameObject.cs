@@ -1,7 +1,6 @@
 // Stand-in for Unity's engine (UnityEngine): GameObject.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -15,7 +14,6 @@ namespace UnityEngine
         internal bool keepOnLoad;
         Transform transformValue;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
         public GameObject(string name, params Type[] components) : this(name, !Array.Exists(components, t => t == typeof(RectTransform)))
         {
@@ -53,8 +51,6 @@ namespace UnityEngine
             Host.Refresh(this, true);
         }
 
-        public bool CompareTag(string tag) => this.tag == tag;
-
         internal void Attach(Component c)
         {
             if (c is Transform t) transformValue = t;
@@ -78,13 +74,7 @@ namespace UnityEngine
             foreach (var c in components) if (type.IsInstanceOfType(c) && !c.dead) return c;
             return null;
         }
-        public Component GetComponent(string type)
-        {
-            foreach (var c in components) if (c.GetType().Name == type && !c.dead) return c;
-            return null;
-        }
         public T[] GetComponents<T>() => FindAll<T>(false, true).ToArray();
-        public Component[] GetComponents(Type type) => FindAll(type, false, true).ToArray();
 
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive)
@@ -92,20 +82,11 @@ namespace UnityEngine
             var all = FindAll<T>(true, includeInactive);
             return all.Count > 0 ? all[0] : default;
         }
-        public Component GetComponentInChildren(Type type)
-        {
-            var all = FindAll(type, true, false);
-            return all.Count > 0 ? all[0] : null;
-        }
-        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
-        public T[] GetComponentsInChildren<T>(bool includeInactive) => FindAll<T>(true, includeInactive).ToArray();
-        List<T> FindAll<T>(bool children, bool includeInactive) => FindAll(typeof(T), children, includeInactive).ConvertAll(c => (T)(object)c);
-
-        List<Component> FindAll(Type type, bool children, bool includeInactive)
+        List<T> FindAll<T>(bool children, bool includeInactive)
         {
             var list = new List<Component>();
-            Collect(this, type, children, includeInactive, list);
-            return list;
+            Collect(this, typeof(T), children, includeInactive, list);
+            return list.ConvertAll(c => (T)(object)c);
         }
 
         static void Collect(GameObject go, Type type, bool children, bool includeInactive, List<Component> list)
@@ -117,7 +98,6 @@ namespace UnityEngine
 
         public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (isAsset || !activeInHierarchy) return;

@@ -30,17 +30,16 @@ namespace UnityEngine
         internal static Action OnReset;   // other engine parts clear their own state here
 
         // Time
-        internal static double time, unscaledTime, levelLoadTime;
+        internal static double time, levelLoadTime;
         internal static float timeScale = 1f, deltaTime = FixedStep;
         internal static int frameCount;
 
         // Input
         static HashSet<KeyCode> pendingKeys = new HashSet<KeyCode>();
-        internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
+        internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 
         static readonly Queue<Action> posted = new Queue<Action>();
         static readonly Dictionary<string, (string name, Action build)> scenes = new Dictionary<string, (string, Action)>(StringComparer.OrdinalIgnoreCase);
-        internal static readonly List<string> sceneOrder = new List<string>();
         static (string name, AsyncOperation op)? pendingLoad;
         internal static readonly Dictionary<string, Func<GameObject>> prefabs = new Dictionary<string, Func<GameObject>>(StringComparer.OrdinalIgnoreCase);
 
@@ -54,11 +53,7 @@ namespace UnityEngine
             return Enum.TryParse(c.EnglishName.Split(' ')[0], out l) ? l : SystemLanguage.Unknown;
         }
 
-        public static void RegisterScene(string name, Action build)
-        {
-            if (!scenes.ContainsKey(name)) sceneOrder.Add(name);
-            scenes[name] = (name, build);
-        }
+        public static void RegisterScene(string name, Action build) => scenes[name] = (name, build);
 
         public static void RegisterPrefab(string path, Func<GameObject> build) => prefabs[path] = build;
 
@@ -79,11 +74,11 @@ namespace UnityEngine
             lock (posted) posted.Clear();
             pendingLoad = null;
             Resources.cache.Clear();
-            time = unscaledTime = levelLoadTime = 0;
+            time = levelLoadTime = 0;
             timeScale = 1f;
             deltaTime = FixedStep;
             frameCount = 0;
-            pendingKeys.Clear(); keysDown.Clear(); keysUp.Clear();
+            pendingKeys.Clear(); keysDown.Clear();
             QuitRequested = false;
             ActiveSceneName = "";
             deferDepth = assetDepth = 0;
@@ -120,9 +115,7 @@ namespace UnityEngine
         {
             frameCount++;
             deltaTime = FixedStep * timeScale;
-            unscaledTime += FixedStep;
             time += deltaTime;
-            keysUp = keysDown;
             keysDown = pendingKeys;
             pendingKeys = new HashSet<KeyCode>();
 
@@ -328,7 +321,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { owner = mb, routine = routine, methodName = name };
+            var co = new Coroutine { owner = mb, methodName = name };
             co.stack.Push(routine);
             coroutines.Add(co);
             Step(co);

@@ -24,19 +24,13 @@ namespace UnityEngine
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
-        // Instantiate: the copy keeps the original's pose unless one is given; a parent keeps local values.
-        public static Object Instantiate(Object original) => Clone(original, null, false, default, default);
-        public static Object Instantiate(Object original, Transform parent) => Clone(original, parent, false, default, default);
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Clone(original, parent, false, default, default, instantiateInWorldSpace);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, null, true, position, rotation);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Clone(original, parent, true, position, rotation);
+        // Instantiate: the copy keeps the original's pose unless one is given.
+        public static Object Instantiate(Object original) => Clone(original, false, default, default);
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, true, position, rotation);
         public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Instantiate((Object)original, parent, worldPositionStays);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Instantiate((Object)original, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Instantiate((Object)original, position, rotation, parent);
 
-        static Object Clone(Object original, Transform parent, bool posed, Vector3 position, Quaternion rotation, bool worldStays = false)
+        static Object Clone(Object original, bool posed, Vector3 position, Quaternion rotation)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject src = original as GameObject ?? (original as Component)?.gameObject;
@@ -57,9 +51,8 @@ namespace UnityEngine
                         CopyFields(from, pair.Value, from.GetType(), map);
                 copy.name = src.name + "(Clone)";
                 Transform t = copy.transform, st = src.transform;
-                if (!posed && (parent is null || worldStays)) { t.position = st.position; t.rotation = st.rotation; }
-                if (!(parent is null)) t.SetParent(parent, worldStays);
-                if (posed) { t.position = position; t.rotation = rotation; }
+                t.position = posed ? position : st.position;
+                t.rotation = posed ? rotation : st.rotation;
             }
             finally { Host.deferDepth--; }
             Host.Refresh(copy, true);
@@ -157,7 +150,6 @@ namespace UnityEngine
             if (IsNull(obj)) return;
             Host.destroyQueue.Add((obj, Host.time + t));
         }
-        public static void DestroyImmediate(Object obj) => Host.DestroyNow(obj);
 
         public static void DontDestroyOnLoad(Object target)
         {

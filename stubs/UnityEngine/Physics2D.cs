@@ -1,7 +1,5 @@
 // Stand-in for Unity's engine (UnityEngine): 2D physics values (bodies, colliders, layers), kept but
 // not simulated; line and ray casts test the boxes of BoxCollider2Ds; the player's contacts go through Host.Touch.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class Rigidbody2D : Component
@@ -42,23 +40,13 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; private set; }
         public Transform transform { get { return gameObject.transform; } }
-        public Collider2D collider { get; private set; }
-        public Rigidbody2D rigidbody { get; private set; }
 
-        internal Collision2D(GameObject other, Collider2D otherCollider)
-        {
-            gameObject = other;
-            collider = otherCollider;
-            rigidbody = other.GetComponent<Rigidbody2D>();
-        }
+        internal Collision2D(GameObject other) { gameObject = other; }
     }
 
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Vector2 point { get; internal set; }
-        public float distance { get; internal set; }
 
         public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
     }
@@ -78,19 +66,19 @@ namespace UnityEngine
 
         static Physics2D() { Host.OnReset += () => System.Array.Clear(ignored); }
 
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { ignored[layer1, layer2] = ignored[layer2, layer1] = ignore; }
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore) { ignored[layer1, layer2] = ignored[layer2, layer1] = ignore; }
         public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return ignored[layer1, layer2]; }
 
         public static RaycastHit2D Linecast(Vector2 start, Vector2 end, int layerMask)
         {
-            return Cast(start, new Vector2(end.x - start.x, end.y - start.y), layerMask);
+            return Cast(start, end - start, layerMask);
         }
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {
-            float len = (float)System.Math.Sqrt(direction.x * direction.x + direction.y * direction.y);
+            float len = direction.magnitude;
             if (len == 0f) return new RaycastHit2D();
-            return Cast(origin, new Vector2(direction.x / len * distance, direction.y / len * distance), layerMask);
+            return Cast(origin, direction / len * distance, layerMask);
         }
 
         // The nearest box that the segment start → start+delta meets (a start inside a box hits at once).
@@ -105,8 +93,7 @@ namespace UnityEngine
                 float t0 = 0f, t1 = 1f;
                 if (!Slab(start.x, delta.x, min.x, max.x, ref t0, ref t1) || !Slab(start.y, delta.y, min.y, max.y, ref t0, ref t1) || t0 >= bestT) continue;
                 bestT = t0;
-                float len = (float)System.Math.Sqrt(delta.x * delta.x + delta.y * delta.y);
-                best = new RaycastHit2D { collider = box, point = new Vector2(start.x + delta.x * t0, start.y + delta.y * t0), distance = len * t0 };
+                best = new RaycastHit2D { collider = box };
             }
             return best;
         }
@@ -145,8 +132,8 @@ namespace UnityEngine
             }
             else
             {
-                a.SendMessage("OnCollisionEnter2D", new Collision2D(b, cb), SendMessageOptions.DontRequireReceiver);
-                b.SendMessage("OnCollisionEnter2D", new Collision2D(a, ca), SendMessageOptions.DontRequireReceiver);
+                a.SendMessage("OnCollisionEnter2D", new Collision2D(b), SendMessageOptions.DontRequireReceiver);
+                b.SendMessage("OnCollisionEnter2D", new Collision2D(a), SendMessageOptions.DontRequireReceiver);
             }
         }
     }

@@ -58,66 +58,45 @@ namespace UnityEngine
             get
             {
                 Vector3 s = transform.lossyScale;
-                Vector3 size = sprite == null ? new Vector3(0, 0, 0) : sprite.bounds.size;
-                return new Bounds(transform.position, new Vector3(System.Math.Abs(size.x * s.x), System.Math.Abs(size.y * s.y), System.Math.Abs(size.z * s.z)));
+                Vector3 size = sprite == null ? new Vector3(0, 0, 0) : sprite.size;
+                return new Bounds { size = new Vector3(System.Math.Abs(size.x * s.x), System.Math.Abs(size.y * s.y), System.Math.Abs(size.z * s.z)) };
             }
         }
     }
 
     public class Sprite : Object
     {
-        public Rect rect { get; private set; } = new Rect(0, 0, 100, 100);   // a blank sprite is 1×1 unit
-        public float pixelsPerUnit { get; private set; } = 100f;
-        public Texture2D texture { get; private set; }
-        Vector2 pivot = new Vector2(50, 50);   // in pixels
-
-        public Sprite() { }
+        internal Vector3 size = new Vector3(1, 1, 0);   // in units; a blank sprite is 1×1
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
         {
-            return new Sprite { texture = texture, rect = rect, pixelsPerUnit = pixelsPerUnit, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height) };
-        }
-
-        public Bounds bounds
-        {
-            get
-            {
-                return new Bounds(new Vector3((rect.width / 2f - pivot.x) / pixelsPerUnit, (rect.height / 2f - pivot.y) / pixelsPerUnit, 0),
-                    new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0));
-            }
+            return new Sprite { size = new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0) };
         }
     }
 
     public class Texture : Object
     {
         public int width { get; protected set; }
-        public int height { get; protected set; }
     }
 
     public class Texture2D : Texture
     {
-        internal byte[] data;
+        internal Texture2D(int width) { this.width = width; }
 
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-
-        // Keeps the bytes; a PNG gives its size from the IHDR header.
+        // A PNG gives its width from the IHDR header.
         public bool LoadImage(byte[] bytes)
         {
             byte[] sig = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A };
             if (bytes == null || bytes.Length < 24) return false;
             for (int i = 0; i < 8; i++) if (bytes[i] != sig[i]) return false;
-            data = bytes;
             width = (bytes[16] << 24) | (bytes[17] << 16) | (bytes[18] << 8) | bytes[19];
-            height = (bytes[20] << 24) | (bytes[21] << 16) | (bytes[22] << 8) | bytes[23];
             return true;
         }
     }
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 }

@@ -78,8 +78,7 @@ namespace UnityEngine.UI
         public ToggleEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
         public ToggleGroup group { get { return m_Group; } set { m_Group = value; } }
 
-        // In an active group, turning one on turns the others off (each fires false); the last one on
-        // stays on unless the group allows switching off.
+        // In an active group, turning one on turns the others off (each fires false); the last one on stays on.
         public bool isOn
         {
             get { return m_IsOn; }
@@ -87,7 +86,7 @@ namespace UnityEngine.UI
             {
                 if (m_IsOn == value) return;
                 bool grouped = m_Group != null && m_Group.enabled && m_Group.gameObject.activeInHierarchy && enabled && gameObject.activeInHierarchy;
-                if (grouped && !value && !m_Group.allowSwitchOff && !m_Group.AnyOtherOn(this)) return;
+                if (grouped && !value && !m_Group.AnyOtherOn(this)) return;
                 m_IsOn = value;
                 if (grouped && value)
                     foreach (var t in m_Group.Members())
@@ -104,8 +103,6 @@ namespace UnityEngine.UI
 
     public class ToggleGroup : MonoBehaviour
     {
-        public bool allowSwitchOff;
-
         // The group's toggles: those of the live scene that are active and enabled and name this group.
         internal Toggle[] Members()
         {
@@ -129,19 +126,18 @@ namespace UnityEngine.UI
     {
         [Serializable] public class SliderEvent : UnityEvent<float> { }
 
-        float m_MinValue, m_MaxValue = 1f, m_Value;
+        float m_MaxValue = 1f, m_Value;
         SliderEvent m_OnValueChanged = new SliderEvent();
         public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-        public float minValue { get { return m_MinValue; } set { m_MinValue = value; this.value = m_Value; } }
         public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; this.value = m_Value; } }
 
-        // Kept between minValue and maxValue; a change fires onValueChanged.
+        // Kept between 0 and maxValue; a change fires onValueChanged.
         public float value
         {
             get { return m_Value; }
             set
             {
-                float v = Math.Min(Math.Max(value, m_MinValue), m_MaxValue);
+                float v = Math.Min(Math.Max(value, 0f), m_MaxValue);
                 if (v == m_Value) return;
                 m_Value = v;
                 onValueChanged.Invoke(v);
