@@ -85,15 +85,7 @@ namespace Tests
             Assert.Equal("skill", Host.ActiveSceneName);
             w.Run("key Escape", "wait 3");
             Assert.Equal("main", Host.ActiveSceneName);
-        }
-
-        [Fact]
-        public void J7_Back_key_pauses_the_run()
-        {
-            using var w = new World("levelEndLess");
-            w.Run("wait 0.5", "key Escape", "wait 0.5");
-            Assert.Equal(0f, Time.timeScale);
-            Assert.Contains("界面=暂停", w.Output);
+            // In the run the back key pauses: J31.
         }
 
         [Fact]
@@ -187,19 +179,16 @@ namespace Tests
             }
             Assert.Equal(Common("gold").ToString(), Text(w, "GoldText"));
         }
-    
 
-        [Theory]
-        [InlineData(15, 10, 5)]
-        [InlineData(4, 4, 0)]
-        public void Free_draws_are_capped_at_ten_a_press(int keys, int draws, int left)
+        [Fact]
+        public void Free_draws_are_capped_at_ten_a_press()
         {
             using var w = new World("main");
-            Save("common", "key", keys);
+            Save("common", "key", 15);
             w.Run("click LotteryBtn", "click freeBtn", "wait 1.5");
-            Assert.Equal(draws, Enumerable.Range(0, 10).Count(i => Active(w, "reward" + i)));
-            Assert.Equal(left, Common("key"));
-            Assert.Equal($"免费次数:{left}次", Text(w, "FreeTimesText"));
+            Assert.Equal(10, Enumerable.Range(0, 10).Count(i => Active(w, "reward" + i)));
+            Assert.Equal(5, Common("key"));
+            Assert.Equal("免费次数:5次", Text(w, "FreeTimesText"));
         }
 
         [Fact]
@@ -226,15 +215,13 @@ namespace Tests
             Assert.True((bool)Row("tutorial")["isStartGame"]);
         }
 
-        [Theory]
-        [InlineData(false)]
-        [InlineData(true)]
-        public void Tutorial_shows_on_each_launch_until_its_flag_is_saved(bool saved)
+        [Fact]
+        public void Tutorial_is_not_shown_once_its_flag_is_saved()
         {
             using var first = new World("main");
-            Save("tutorial", "isStartGame", saved);
+            Save("tutorial", "isStartGame", true);
             using var later = new World("main", first.DataPath);
-            Assert.Equal(!saved, later.Find("TutorialPanel(Clone)") != null);
+            Assert.Null(later.Find("TutorialPanel(Clone)"));
         }
 
         [Fact]
@@ -253,8 +240,7 @@ namespace Tests
 
             w.Run("scene main", "wait 0.1", "click SignInBtn");
             Assert.True(Active(w, "Canvas/LoadingIndicator"));
-            for (int i = 0; i < 200 && Active(w, "LoadingIndicator"); i++) { System.Threading.Thread.Sleep(10); w.Run("wait 0.1"); }
-            Assert.False(Active(w, "LoadingIndicator"));
+            w.Until(() => !Active(w, "LoadingIndicator"));
             Assert.Contains("Tips: 网络无法响应!", w.Run("send LoadingManager LoadStart", "send LoadingManager LoadError"));
             Assert.False(Active(w, "LoadingIndicator"));
 

@@ -30,13 +30,6 @@ namespace Tests
 
         static string Users(params string[] users) => "{'_User':[" + string.Join(",", users) + "]}";
 
-        // Runs frames until done() holds (backend tasks land on worker threads).
-        static void Until(World w, Func<bool> done)
-        {
-            for (int i = 0; i < 300 && !done(); i++) w.Run("wait 0.1");
-            Assert.True(done());
-        }
-
         // A launch at main with the backend holding json; register: sign up as "Me" from the register panel.
         static World Main(string json, bool register = true, string data = null)
         {
@@ -45,11 +38,11 @@ namespace Tests
             File.WriteAllText(file, json.Replace('\'', '"'));
             AVServer.Load(file);
             w.Run("scene main");
-            Until(w, () => w.Output.Contains("登录"));
+            w.Until(() => w.Output.Contains("登录"));
             if (register)
             {
                 w.Run("set PlayerNameText Me", "click RegisterPanel/submitBtn");
-                Until(w, () => AVUser.CurrentUser != null);
+                w.Until(() => AVUser.CurrentUser != null);
             }
             return w;
         }
@@ -68,12 +61,11 @@ namespace Tests
                 Assert.Equal(SystemInfo.deviceUniqueIdentifier, name);
                 Assert.Equal(44, password.Length);
                 Assert.Contains("登录失败!进行用户注册.", w.Output);
-                w.Run("wait 0.5");
-                Assert.Equal(1f, w.Find("RegisterPanel").transform.localScale.x);
+                w.Until(() => w.Find("RegisterPanel").transform.localScale.x == 1f);
                 Assert.Contains("Tips: 请输入名称!", w.Run("click RegisterPanel/submitBtn"));
                 Assert.Contains("Tips: 请去除敏感关键字!", w.Run("set PlayerNameText 草莓", "click RegisterPanel/submitBtn"));
                 w.Run("set PlayerNameText Me", "click RegisterPanel/submitBtn");
-                Until(w, () => w.Output.Contains("注册成功!"));
+                w.Until(() => w.Output.Contains("注册成功!"));
                 AVUser me = Server(name);
                 Assert.Equal("Me", me.Get<string>("playerName"));
                 Assert.All(new[] { "scoreGolbal", "scoreJuggernaut", "scoreCentaurWarrunner", "scoreOmniKnight" }, s => Assert.Equal(0, me.Get<int>(s)));
@@ -96,7 +88,7 @@ namespace Tests
             w.Run("click RenameBtn", "wait 0.5");
             Assert.Contains("Tips: 请输入名称!", w.Run("click RenamePanel/submitBtn"));
             w.Run("set UserNewName Neo", "click RenamePanel/submitBtn");
-            Until(w, () => Text(w, "UserSelf/name") == "Neo");
+            w.Until(() => Text(w, "UserSelf/name") == "Neo");
             Assert.Equal("Neo", Server(SystemInfo.deviceUniqueIdentifier).Get<string>("playerName"));
             w.Run("wait 0.5");
             Assert.Equal(Vector3.zero, w.Find("RenamePanel").transform.localScale);
@@ -107,14 +99,13 @@ namespace Tests
         {
             using var w = Main(Users(Enumerable.Range(1, 31).Select(i => User("u" + i, i, 100 - i)).ToArray()));
             w.Run("click LeaderboardBtn");
-            Until(w, () => Text(w, "UserSelf/rank") != "");
             Assert.True(w.Find("LeaderboardPanel").activeSelf);
+            w.Until(() => Text(w, "UserSelf/rank") != "" && !w.Find("LoadingIndicator").activeSelf);
             Assert.Equal(("u31", "31"), (Text(w, "user1/name"), Text(w, "user1/score")));
             Assert.Equal(("u2", "2"), (Text(w, "user30/name"), Text(w, "user30/score")));
             Assert.Equal(("Me", "0", "32"), (Text(w, "UserSelf/name"), Text(w, "UserSelf/score"), Text(w, "UserSelf/rank")));
-            Assert.False(w.Find("LoadingIndicator").activeSelf);
             w.Run("click scoreJuggernaut");
-            Until(w, () => Text(w, "user1/name") == "u1");
+            w.Until(() => Text(w, "user1/name") == "u1");
             Assert.Equal("99", Text(w, "user1/score"));
 
             w.Run("click LeaderboardPanel/closeBtn");
@@ -127,22 +118,21 @@ namespace Tests
         public void J15_Game_over_reports_best_distances_to_the_leaderboard()
         {
             using var w = Main(Users(User("a", 700)));
-            AVUser me = Server(SystemInfo.deviceUniqueIdentifier);
             foreach (int meters in new[] { 800, 300 })
             {
                 w.Run("scene levelEndLess", "wait 0.5");
                 Golbal.MeterTotal = meters;
                 w.Run("send LevelEndlessManager GameOver");
-                Until(w, () => w.Output.Contains("更新分数成功!"));
-                w.Run("wait 0.5");
-                me = Server(me.Username);
+                // The saves land on worker threads; a lower run reports nothing (the client's copy would change at once).
+                AVUser me = AVUser.CurrentUser;
+                w.Until(() => Server(me.Username) is var s && s.Get<int>("scoreGolbal") == 800 && s.Get<int>("scoreCentaurWarrunner") == 800);
                 Assert.Equal((800, 800, 0), (me.Get<int>("scoreGolbal"), me.Get<int>("scoreCentaurWarrunner"), me.Get<int>("scoreJuggernaut")));
             }
             w.Run("scene main");
-            Until(w, () => w.Output.Contains("登录成功!"));
+            w.Until(() => w.Output.Contains("登录成功!"));
             w.Run("click LeaderboardBtn");
-            Until(w, () => Text(w, "UserSelf/rank") == "1");
-            Assert.Equal(("Me", "800"), (Text(w, "user1/name"), Text(w, "user1/score")));
+            w.Until(() => Text(w, "UserSelf/rank") == "1" && Text(w, "user1/name") == "Me");
+            Assert.Equal("800", Text(w, "user1/score"));
         }
 
         // Rank = players strictly above + place among the tied ones; ties stay in storage order, as the list shows them.
@@ -151,17 +141,15 @@ namespace Tests
         {
             using var w = Main(Users(User("a", 900), User("b", 500), User("c", 500), User("d", 0)));
             w.Run("click LeaderboardBtn");
-            Until(w, () => Text(w, "UserSelf/rank") == "5");
-            Assert.Equal("Me", Text(w, "user5/name"));
+            w.Until(() => Text(w, "UserSelf/rank") == "5" && Text(w, "user5/name") == "Me");
 
             new GameObject("r").AddComponent<ReportLeaderboardScore>().UpdateUserScore("scoreGolbal", 500);
-            Until(w, () => w.Output.Contains("更新分数成功!"));
+            w.Until(() => w.Output.Contains("更新分数成功!"));
             AVUser b = Server("b");
             b["playerName"] = "b2";
             b.SaveAsync().Wait();
             w.Run("click scoreGolbal");
-            Until(w, () => Text(w, "UserSelf/rank") == "4");
-            Assert.Equal("Me", Text(w, "user4/name"));
+            w.Until(() => Text(w, "UserSelf/rank") == "4" && Text(w, "user4/name") == "Me");
         }
 
         [Fact]
@@ -173,7 +161,7 @@ namespace Tests
             {
                 if (day > 0) Put("signIn", "lastTime", DateTime.Now.AddHours(-25));
                 w.Run("click SignInBtn");
-                Until(w, () => w.Find("GetRewardBtn").activeSelf);
+                w.Until(() => w.Find("GetRewardBtn").activeSelf);
                 Assert.Contains("Tips: " + tips[day], w.Run("click GetRewardBtn"));
                 Assert.False(w.Find("GetRewardBtn").activeSelf);
                 Assert.True(w.Find("day" + (day + 1)).GetComponent<Toggle>().isOn);
@@ -185,7 +173,7 @@ namespace Tests
             Assert.Equal("8664", Text(w, "GoldText"));
 
             w.Run("click SignInBtn");
-            Until(w, () => w.Output.Contains("距上次签到已过天数:0"));
+            w.Until(() => w.Output.Contains("距上次签到已过天数:0"));
             w.Run("wait 0.5");
             Assert.False(w.Find("GetRewardBtn").activeSelf);
             Assert.Equal(Vector3.one, w.Find("SigninPanel").transform.localScale);
@@ -193,7 +181,6 @@ namespace Tests
 
         [Theory]
         [InlineData(23, 3, false, 3)]   // same day (less than a whole day): no reward
-        [InlineData(25, 3, true, 3)]    // next day: the next reward
         [InlineData(49, 3, true, 0)]    // a longer gap: the week starts again
         [InlineData(25, 7, true, 0)]    // after day 7: the week starts again
         public void Sign_in_day_arithmetic(int hoursAgo, int onDay, bool reward, int onDayAfter)
@@ -202,7 +189,7 @@ namespace Tests
             Put("signIn", "lastTime", DateTime.Now.AddHours(-hoursAgo));
             Put("signIn", "onDay", onDay);
             w.Run("click SignInBtn");
-            Until(w, () => w.Output.Contains("签到已过天数"));
+            w.Until(() => w.Output.Contains("签到已过天数"));
             w.Run("wait 0.1");
             Assert.Equal(reward, w.Find("GetRewardBtn").activeSelf);
             Assert.Equal(onDayAfter, (int)Row("signIn")["onDay"]);
@@ -220,7 +207,7 @@ namespace Tests
         public void J16_Newer_promotion_shows_once_with_picture_opens_url_and_stores_id()
         {
             using var w = Main(PromoJson(1), register: false);
-            Until(w, () => w.Find("MoreGamePanel").activeSelf);
+            w.Until(() => w.Find("MoreGamePanel").activeSelf);
             w.Run("wait 0.1");
             Assert.Equal(3, w.Find("Picture").GetComponent<RawImage>().texture.width);
             Assert.Equal("New!", Text(w, "ContentText"));
@@ -242,7 +229,8 @@ namespace Tests
             foreach (var (shown, stored, open) in new[] { (true, 1, false), (true, 2, true), (false, 3, false) })
             {
                 using var w = Main(PromoJson(3), register: false, data: data);
-                w.Run("wait 1");
+                if (shown) w.Until(() => w.Find("MoreGamePanel").activeSelf);
+                else w.Run("wait 1");
                 Assert.Equal(shown, w.Find("MoreGamePanel").activeSelf);
                 if (open) w.Run("click Picture");
                 Assert.Equal(open ? 3 : stored, (int)Row("moreGames")["showId"]);

@@ -19,13 +19,14 @@ namespace Tests
             DateBase.db.Update("dates", r);
         }
 
-        /// <summary>A run in a new world: rows changed as given ("id.key", value), then the scene (re)loaded; tutorials seen unless asked.</summary>
+        /// <summary>A run in a new world: rows changed as given ("id.key", value), then the scene (re)loaded with the same map each time; tutorials seen unless asked.</summary>
         public static World Start(bool tutorials = false, params (string row, object value)[] rows)
         {
             var w = new World("levelEndLess");
             if (!tutorials)
                 foreach (string t in new[] { "isJump", "isRune", "isHeroSkill", "isHurt", "isBuyReborn" }) Put("tutorial", t, true);
             foreach (var (row, value) in rows) Put(row.Split('.')[0], row.Split('.')[1], value);
+            UnityEngine.Random.InitState(1);
             w.Run("scene levelEndLess", "wait 0.1");
             return w;
         }
@@ -87,16 +88,21 @@ namespace Tests
         {
             using var w = Run.Start();
             float speed = Run.Hero.mHeroSpeed;
-            w.Run("wait 10");
+            w.Run("wait 14");
             Transform hero = Run.HeroObject.transform;
-            Assert.True(Run.Hero.mHeroSpeed > speed + 0.4f);
-            Assert.True(hero.position.x > 40);
+            Assert.True(Run.Hero.mHeroSpeed > speed + 0.6f);
+            Assert.True(hero.position.x > 60);
             Assert.Equal((int)hero.position.x + "m", Run.Text(w, "MeterText"));
-            var floors = Player.Commands.All().Where(g => g.layer == 8 && g.transform.parent?.name == "Map").Select(g => g.transform.position.x).ToList();
-            Assert.True(floors.Max() - hero.position.x >= 30);
-            Assert.True(floors.Min() + 30 >= hero.position.x);
-            Assert.Equal(hero.position.x + 3.5f, Camera.main.transform.position.x, 0);
-            Assert.True(Run.Count("mountain01(Clone)") + Run.Count("mountain02(Clone)") + Run.Count("mountain03(Clone)") >= 4);
+            // Tiles kept 30 ahead and behind, mountains and clouds 200; gold and monsters on the tiles made ahead.
+            var map = w.Find("Map").transform.Cast<Transform>().ToList();
+            foreach (var (kind, reach) in new[] { ("floor", 30), ("mountain", 200), ("cloud", 200) })
+            {
+                var dx = map.Where(t => t.name.StartsWith(kind)).Select(t => t.position.x - hero.position.x).ToList();
+                Assert.True(dx.Max() > reach - 1 && dx.Min() > -reach - 1, kind);
+            }
+            Assert.Contains(map, t => t.name.StartsWith("gold") && t.position.x > hero.position.x);
+            Assert.Contains(map, t => t.name.StartsWith("monster_") && t.position.x > hero.position.x);
+            Assert.Equal(hero.position.x + 3.5f, Camera.main.transform.position.x, 1f);   // lags a little
             // Coins spin (EffectRotate); a rune flies ahead of the hero (RuneConroller).
             Transform coin = Object.Instantiate(Object.FindObjectOfType<LoadEndLessMap>().gold[0]).GetChild(0);
             Quaternion turn = coin.rotation;
@@ -264,8 +270,33 @@ namespace Tests
             Run.Touch(w.Find("effect_skill_shandian01(Clone)"), pig);
             Run.Touch(w.Find("effect_skill_shandian02(Clone)"), pig);
             Assert.Equal(2, Golbal.Killed_yeZhu);
-            // The cannon, equipped under its skill key.
-            w.Run("send centaurWarrunner(Clone) UseSkill dapao", "wait 1");
+            // The other common skills, each by what it does: shield, heal, armour, blink, leap, rocks, fire, cannon.
+            void Use(string skill) => w.Run("send centaurWarrunner(Clone) UseSkill " + skill);
+            GameObject hero = Run.HeroObject;
+            Rigidbody2D body = hero.GetComponent<Rigidbody2D>();
+            w.Run("wait 6");
+            Use("wudi");
+            Run.Touch(hero, Run.Spawn(w, "monster_yezhu01", 0));
+            Assert.Equal("3", Run.Text(w, "LifeText"));
+            Pit(w);
+            Use("huifu");
+            Assert.Equal("2", Run.Text(w, "LifeText"));
+            Use("bati");
+            Assert.True(Run.Hero.IsBaTi);
+            float x = hero.transform.position.x;
+            Use("shanxian");
+            Assert.True(hero.transform.position.x > x + 5);
+            Use("tiaoyue");
+            Assert.Equal(new Vector2(8, 8), body.velocity);
+            Use("luoshi");
+            Assert.True(w.Find("effect_skill_luoshi(Clone)").transform.position.y > 6);
+            Use("huoyanzhijing");
+            Run.Touch(w.Find("effect_skill_huoyanzhijing(Clone)"), Run.Spawn(w, "monster_yezhu01", 20));
+            Assert.Equal(3, Golbal.Killed_yeZhu);
+            Use("dapao");
+            Assert.True(Run.Hero.mHeroSpeed < 0.1f);
+            w.Run("wait 1.4");
+            Assert.Equal(new Vector2(30, 40), body.velocity);
             Assert.Equal(1, Golbal.UseSkillDaPao);
         }
 
@@ -316,11 +347,11 @@ namespace Tests
             Assert.Equal(meters, (int)Run.Row("score")["centaurWarrunner"]);
             Assert.Equal(meters, (int)Run.Row("achievement_centaurWarrunner01")["value"]);
             Assert.Equal(1, (int)Run.Row("achievement_playTimes01")["value"]);
-            w.Run("wait 1.1");
-            Assert.True(System.Threading.SpinWait.SpinUntil(() => w.Output.Contains("更新分数成功!"), 5000));
+            w.Until(() => w.Output.Split("更新分数成功!").Length == 3);   // both saves landed
             var online = LeanCloud.AVUser.LogInAsync("runner", "pw").Result;
             Assert.Equal(meters, online.Get<int>("scoreGolbal"));
             Assert.Equal(meters, online.Get<int>("scoreCentaurWarrunner"));
+            w.Run("wait 1.1");
             Assert.True(w.Find("GameOverImage").activeSelf);
             Assert.Equal(meters.ToString(), Run.Text(w, "MeterToatlText"));
             Assert.Equal("1", Run.Text(w, "GoldTotalText"));

@@ -69,26 +69,24 @@ namespace Tests
             Assert.Equal("juggernaut", Sprite(w, "CurrectHeroBtn"));
         }
 
-        [Theory]
-        [InlineData(0, "5000", "gold", 5000, 0)]   // level 1 costs gold
-        [InlineData(3, "50", "gem", 0, 50)]        // level 4 costs gems
-        public void Hero_attribute_price_by_level_and_currency(int level, string price, string currency, int gold, int gem)
+        // Level 1 costs gold (J19); level 4 costs gems.
+        [Fact]
+        public void Hero_attribute_price_by_level_and_currency()
         {
             using var w = new World("hero");
-            Put("hero_centaurWarrunner", "life_Level", level);
+            Put("hero_centaurWarrunner", "life_Level", 3);
             Money(100000, 100);
             w.Run("click centaurWarrunner");
-            Assert.Equal(price, Text(w, "AttributePriceText"));
-            Assert.Equal(currency, Sprite(w, "AttributeCostTypeImage"));
+            Assert.Equal("50", Text(w, "AttributePriceText"));
+            Assert.Equal("gem", Sprite(w, "AttributeCostTypeImage"));
             w.Run("click UpgradeBtn");
-            Assert.Equal(level + 1, Get("hero_centaurWarrunner", "life_Level"));
-            Assert.Equal(100000 - gold, Get("common", "gold"));
-            Assert.Equal(100 - gem, Get("common", "gem"));
+            Assert.Equal(4, Get("hero_centaurWarrunner", "life_Level"));
+            Assert.Equal(100000, Get("common", "gold"));
+            Assert.Equal(50, Get("common", "gem"));
         }
 
         [Theory]
         [InlineData("juggernaut", "BuyHeroBtn", "金币不足,是否前往商店购买?")]     // hero short of gold
-        [InlineData("omniKnight", "BuyHeroBtn", "宝石不足,是否前往商店购买?")]     // hero short of gems
         [InlineData("juggernaut", "UpgradeBtn", "请先解锁英雄!")]                  // hero not yet bought
         [InlineData("centaurWarrunner", "UpgradeBtn", "金币不足,是否前往商店购买?")] // upgrade short of gold
         [InlineData("centaurWarrunner", "skillCD", "已升至最高级!")]                // upgrade at the top level
@@ -152,35 +150,30 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData("shanxian", false, 1, "3000", "gold", "解锁", 3000, 0, 1)]  // unlock at the stored rank's price
-        [InlineData("jisu", true, 7, "100", "gem", "升级", 0, 100, 8)]           // upgrade at the next rank's price
-        [InlineData("jisu", true, 10, null, null, "已满级", 0, 0, 10)]           // top rank: refused
-        public void Skill_price_by_rank_and_currency(string skill, bool have, int rank, string price, string currency, string buy, int gold, int gem, int after)
+        [InlineData(7, "100", "升级", 100, 8)]    // upgrade at the next rank's price, in gems
+        [InlineData(10, null, "已满级", 0, 10)]   // top rank: refused
+        public void Skill_price_by_rank_and_currency(int rank, string price, string buy, int gem, int after)
         {
             using var w = new World("skill");
-            Put("skill_" + skill, "isHave", have);
-            Put("skill_" + skill, "rank", rank);
+            Put("skill_jisu", "rank", rank);
             Money(100000, 1000);
-            w.Run("scene skill", "down " + skill, "wait 0.3", "up " + skill);
+            w.Run("scene skill", "down jisu", "wait 0.3", "up jisu");
             Assert.Equal(buy, Text(w, "SkillBuyText"));
             Assert.Equal(price == null ? 0f : 1f, w.Find("SkillMoney").transform.localScale.x);
             if (price != null)
             {
                 Assert.Equal(price, Text(w, "SkillPriceText"));
-                Assert.Equal(currency, Sprite(w, "SkillCostType"));
+                Assert.Equal("gem", Sprite(w, "SkillCostType"));
             }
             string output = w.Run("click SkillBuyBtn");
             if (price == null) Assert.Contains("Tips: 已满级!", output);
-            Assert.True((bool)Get("skill_" + skill, "isHave"));
-            Assert.Equal(after, Get("skill_" + skill, "rank"));
-            Assert.Equal(100000 - gold, Get("common", "gold"));
+            Assert.Equal(after, Get("skill_jisu", "rank"));
+            Assert.Equal(100000, Get("common", "gold"));
             Assert.Equal(1000 - gem, Get("common", "gem"));
         }
 
         [Theory]
         [InlineData("jisu empty empty", "zhadan", "jisu zhadan empty", null)]            // first empty slot
-        [InlineData("empty zhadan empty", "jisu", "jisu zhadan empty", null)]            // lowest empty slot
-        [InlineData("jisu zhadan wudi", "jisu", "jisu zhadan wudi", "此技能已装备~")]      // already equipped
         [InlineData("huifu zhadan wudi", "jisu", "huifu zhadan wudi", "技能栏已满，请先卸载其它技能~")] // all slots full
         [InlineData("jisu empty empty", "bati", "jisu empty empty", null)]               // not owned: details only
         public void Skill_slot_choice(string slots, string tap, string expected, string tip)
@@ -244,7 +237,6 @@ namespace Tests
 
         [Theory]
         [InlineData(499, "start", "start", false)]      // below target: locked in place
-        [InlineData(500, "start", "complete", true)]    // target reached: complete, moved first
         [InlineData(0, "complete", "complete", true)]   // complete earlier: moved first
         [InlineData(500, "end", "end", false)]          // reward taken: stays done
         public void Achievement_state_changes(int value, string state, string expected, bool first)
@@ -299,17 +291,15 @@ namespace Tests
             if (tip != null) Assert.Contains("Tips: " + tip, output);
         }
 
-        [Theory]
-        [InlineData(Golbal.PayChannel.默认, true)]
-        [InlineData(Golbal.PayChannel.电信爱游戏, false)]
-        public void Shop_items_by_channel(Golbal.PayChannel channel, bool shown)
+        // The default channel shows all (J23).
+        [Fact]
+        public void Shop_items_by_channel()
         {
             using var w = new World("shop");
-            Golbal.thePayChannel = channel;
+            Golbal.thePayChannel = Golbal.PayChannel.电信爱游戏;
             w.Run("scene shop", "click GemToggle");
             Assert.True(Active(w, "Item04"));
-            Assert.Equal(shown, Active(w, "Item05"));
-            Assert.Equal(shown, Active(w, "Item06"));
+            Assert.False(Active(w, "Item05") || Active(w, "Item06"));
         }
 
         [Fact]

@@ -59,6 +59,13 @@ namespace Tests
             return log.ToString().Substring(start);
         }
 
+        /// <summary>Runs frames until done() holds (backend tasks finish on worker threads); fails after ~300 tries.</summary>
+        public void Until(Func<bool> done)
+        {
+            for (int i = 0; i < 300 && !done(); i++) { System.Threading.Thread.Sleep(5); Run("wait 0.1"); }
+            Assert.True(done());
+        }
+
         /// <summary>An object of the live scene, as the player's commands name it.</summary>
         public GameObject Find(string obj) => Commands.Find(obj);
 
