@@ -102,7 +102,7 @@ namespace Tests
             }
             Assert.Contains(map, t => t.name.StartsWith("gold") && t.position.x > hero.position.x);
             Assert.Contains(map, t => t.name.StartsWith("monster_") && t.position.x > hero.position.x);
-            Assert.Equal(hero.position.x + 3.5f, Camera.main.transform.position.x, 1f);   // lags a little
+            Assert.Equal(hero.position.x + 3.5f, Camera.main.transform.position.x, 1f);
             // Coins spin (EffectRotate); a rune flies ahead of the hero (RuneConroller).
             Transform coin = Object.Instantiate(Object.FindObjectOfType<LoadEndLessMap>().gold[0]).GetChild(0);
             Quaternion turn = coin.rotation;
@@ -270,7 +270,7 @@ namespace Tests
             Run.Touch(w.Find("effect_skill_shandian01(Clone)"), pig);
             Run.Touch(w.Find("effect_skill_shandian02(Clone)"), pig);
             Assert.Equal(2, Golbal.Killed_yeZhu);
-            // The other common skills, each by what it does: shield, heal, armour, blink, leap, rocks, fire, cannon.
+            // The other common skills, each by its effect.
             void Use(string skill) => w.Run("send centaurWarrunner(Clone) UseSkill " + skill);
             GameObject hero = Run.HeroObject;
             Rigidbody2D body = hero.GetComponent<Rigidbody2D>();

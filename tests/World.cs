@@ -59,7 +59,7 @@ namespace Tests
             return log.ToString().Substring(start);
         }
 
-        /// <summary>Runs frames until done() holds (backend tasks finish on worker threads); fails after ~300 tries.</summary>
+        /// <summary>Runs frames until done() holds (backend tasks finish on worker threads), or fails.</summary>
         public void Until(Func<bool> done)
         {
             for (int i = 0; i < 300 && !done(); i++) { System.Threading.Thread.Sleep(5); Run("wait 0.1"); }
