@@ -22,6 +22,8 @@ namespace LeanCloud
     public class AVObject
     {
         internal readonly Dictionary<string, object> fields = new Dictionary<string, object>();
+        // Keys set on this client since its last save: a save sends only these, as the real client does.
+        readonly HashSet<string> changed = new HashSet<string>();
 
         public string ClassName { get; }
         public string ObjectId { get; internal set; }
@@ -32,10 +34,10 @@ namespace LeanCloud
         public object this[string key]
         {
             get { lock (fields) return fields[key]; }
-            set { lock (fields) fields[key] = value; }
+            set { lock (fields) { fields[key] = value; changed.Add(key); } }
         }
 
-        public void Add(string key, object value) { lock (fields) fields.Add(key, value); }
+        public void Add(string key, object value) { lock (fields) { fields.Add(key, value); changed.Add(key); } }
 
         public T Get<T>(string key)
         {
@@ -46,20 +48,29 @@ namespace LeanCloud
 
         public Task SaveAsync()
         {
-            Dictionary<string, object> values = Snapshot();
+            Dictionary<string, object> values = Snapshot(changed);
             return Task.Run(() =>
             {
                 lock (AVServer.Gate) Fill(AVServer.Save(ClassName, ObjectId, values));
             });
         }
 
-        internal Dictionary<string, object> Snapshot() { lock (fields) return new Dictionary<string, object>(fields); }
+        internal Dictionary<string, object> Snapshot(HashSet<string> keys = null)
+        {
+            lock (fields)
+            {
+                var values = new Dictionary<string, object>();
+                foreach (var kv in fields) if (keys == null || keys.Contains(kv.Key)) values[kv.Key] = kv.Value;
+                changed.Clear();
+                return values;
+            }
+        }
 
         internal void Fill(AVServer.Record r)
         {
             ObjectId = r.Id;
             UpdatedAt = r.UpdatedAt;
-            lock (fields) foreach (var kv in r.Fields) fields[kv.Key] = kv.Value;
+            lock (fields) foreach (var kv in r.Fields) if (!changed.Contains(kv.Key)) fields[kv.Key] = kv.Value;
         }
 
         internal static AVObject FromRecord(string className, AVServer.Record r)
