@@ -30,13 +30,16 @@ namespace Tests
 
         static string Users(params string[] users) => "{'_User':[" + string.Join(",", users) + "]}";
 
-        // A launch at main with the backend holding json; register: sign up as "Me" from the register panel.
+        // A launch at main with the backend holding json (null: as the data folder kept it); register: sign up as "Me" from the register panel.
         static World Main(string json, bool register = true, string data = null)
         {
             var w = new World("start", data);
-            string file = Path.Combine(w.DataPath, "backend.json");
-            File.WriteAllText(file, json.Replace('\'', '"'));
-            AVServer.Load(file);
+            if (json != null)
+            {
+                string file = Path.Combine(w.DataPath, "seed.json");
+                File.WriteAllText(file, json.Replace('\'', '"'));
+                AVServer.Load(file);
+            }
             w.Run("scene main");
             w.Until(() => w.Output.Contains("登录"));
             if (register)
@@ -71,9 +74,11 @@ namespace Tests
                 Assert.All(new[] { "scoreGolbal", "scoreJuggernaut", "scoreCentaurWarrunner", "scoreOmniKnight" }, s => Assert.Equal(0, me.Get<int>(s)));
                 w.Run("wait 0.5");
                 Assert.Equal(0f, w.Find("RegisterPanel").transform.localScale.x);
-                // The next launch finds the server holding this user.
-                using var later = Main(Users(User(name, 0, password: password)), register: false, data: w.DataPath);
-                Assert.Contains("登录成功!", later.Output);
+                // The next launch starts signed in and logs in to the kept backend.
+                using var later = new World("start", w.DataPath);
+                Assert.Equal("Me", AVUser.CurrentUser.Get<string>("playerName"));
+                later.Run("scene main");
+                later.Until(() => later.Output.Contains("登录成功!"));
                 Assert.Equal(password, (string)Row("user")["password"]);
                 later.Run("wait 0.5");
                 Assert.Equal(0f, later.Find("RegisterPanel").transform.localScale.x);
@@ -133,6 +138,15 @@ namespace Tests
             w.Run("click LeaderboardBtn");
             w.Until(() => Text(w, "UserSelf/rank") == "1" && Text(w, "user1/name") == "Me");
             Assert.Equal("800", Text(w, "user1/score"));
+
+            // Offline, a later launch's run fails to report but keeps its own best.
+            using var offline = new World("levelEndLess", w.DataPath);
+            Host.InternetReachability = NetworkReachability.NotReachable;
+            offline.Run("scene levelEndLess", "wait 0.5");
+            Golbal.MeterTotal = 900;
+            offline.Run("send LevelEndlessManager GameOver");
+            offline.Until(() => offline.Output.Contains("更新分数失败!"));
+            Assert.Equal(900, (int)Row("score")["highestScore"]);
         }
 
         // Rank = players strictly above + place among the tied ones; ties stay in storage order, as the list shows them.

@@ -34,6 +34,6 @@ namespace LeanCloud
 
     public static class AVCloud
     {
-        public static Task<DateTime> GetServerDateTime() => Task.Run(() => DateTime.Now);
+        public static Task<DateTime> GetServerDateTime() => AVServer.Request(() => DateTime.Now);
     }
 }

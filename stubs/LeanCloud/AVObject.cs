@@ -1,9 +1,12 @@
-// Stand-in for the LeanCloud backend service: client objects, users, files and errors.
+// Stand-in for the LeanCloud backend service: client objects, users (the signed-in one kept on the device), files and errors.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 using System.Threading.Tasks;
+using UnityEngine;
 
 namespace LeanCloud
 {
@@ -27,7 +30,6 @@ namespace LeanCloud
 
         public string ClassName { get; }
         public string ObjectId { get; internal set; }
-        public DateTime? UpdatedAt { get; internal set; }
 
         public AVObject(string className) { ClassName = className; }
 
@@ -49,9 +51,11 @@ namespace LeanCloud
         public Task SaveAsync()
         {
             Dictionary<string, object> values = Snapshot(changed);
-            return Task.Run(() =>
+            return AVServer.Request(() =>
             {
-                lock (AVServer.Gate) Fill(AVServer.Save(ClassName, ObjectId, values));
+                AVServer.Record r = AVServer.Save(ClassName, ObjectId, values);
+                Fill(r);
+                if (this == AVUser.current) AVUser.Keep((AVUser)this, r);
             });
         }
 
@@ -69,7 +73,6 @@ namespace LeanCloud
         internal void Fill(AVServer.Record r)
         {
             ObjectId = r.Id;
-            UpdatedAt = r.UpdatedAt;
             lock (fields) foreach (var kv in r.Fields) if (!changed.Contains(kv.Key)) fields[kv.Key] = kv.Value;
         }
 
@@ -83,12 +86,46 @@ namespace LeanCloud
 
     public class AVUser : AVObject
     {
-        internal static volatile AVUser current;
+        internal static AVUser current;
+        static string cachedIn;   // the data folder current was read from this launch
+        static readonly object cacheGate = new object();
         string password;
 
         public AVUser() : base("_User") { }
 
-        public static AVUser CurrentUser => current;
+        // The SDK keeps the signed-in user on the device (currentUser.json in the data folder), so a launch starts with it.
+        static string CacheFile => Path.Combine(Application.persistentDataPath, "currentUser.json");
+
+        public static AVUser CurrentUser
+        {
+            get
+            {
+                lock (cacheGate)
+                {
+                    if (cachedIn != Application.persistentDataPath)
+                    {
+                        cachedIn = Application.persistentDataPath;
+                        if (File.Exists(CacheFile))
+                            using (var doc = JsonDocument.Parse(File.ReadAllText(CacheFile)))
+                                current = (AVUser)FromRecord("_User", AVServer.ReadRecord(doc.RootElement));
+                    }
+                    return current;
+                }
+            }
+        }
+
+        /// <summary>Signs user in on this device, kept as the server last sent it (r).</summary>
+        internal static void Keep(AVUser user, AVServer.Record r)
+        {
+            lock (cacheGate)
+            {
+                cachedIn = Application.persistentDataPath;
+                current = user;
+                using var file = File.Create(CacheFile);
+                using var w = new Utf8JsonWriter(file);
+                AVServer.WriteRecord(w, r, null);
+            }
+        }
 
         public static AVQuery<AVUser> Query => new AVQuery<AVUser>("_User");
 
@@ -104,35 +141,27 @@ namespace LeanCloud
         {
             Dictionary<string, object> values = Snapshot();
             string name = Username, pw = password;
-            return Task.Run(() =>
+            return AVServer.Request(() =>
             {
                 if (string.IsNullOrEmpty(name)) throw new AVException("Username is missing or empty");
                 if (string.IsNullOrEmpty(pw)) throw new AVException("Password is missing or empty");
-                lock (AVServer.Gate)
-                {
-                    if (AVServer.Table("_User").Any(r => Equals(r.Fields.GetValueOrDefault("username"), name)))
-                        throw new AVException("Username has already been taken.");
-                    AVServer.Record rec = AVServer.Save("_User", null, values);
-                    rec.Password = pw;
-                    Fill(rec);
-                }
-                current = this;
+                if (AVServer.Table("_User").Any(r => Equals(r.Fields.GetValueOrDefault("username"), name)))
+                    throw new AVException("Username has already been taken.");
+                AVServer.Record rec = AVServer.Save("_User", null, values, pw);
+                Fill(rec);
+                Keep(this, rec);
             });
         }
 
         public static Task<AVUser> LogInAsync(string username, string password)
         {
-            return Task.Run(() =>
+            return AVServer.Request(() =>
             {
-                AVUser user;
-                lock (AVServer.Gate)
-                {
-                    AVServer.Record rec = AVServer.Table("_User").FirstOrDefault(r => Equals(r.Fields.GetValueOrDefault("username"), username));
-                    if (rec == null) throw new AVException("Could not find user.");
-                    if (rec.Password != password) throw new AVException("The username and password mismatch.");
-                    user = (AVUser)FromRecord("_User", rec);
-                }
-                current = user;
+                AVServer.Record rec = AVServer.Table("_User").FirstOrDefault(r => Equals(r.Fields.GetValueOrDefault("username"), username));
+                if (rec == null) throw new AVException("Could not find user.");
+                if (rec.Password != password) throw new AVException("The username and password mismatch.");
+                var user = (AVUser)FromRecord("_User", rec);
+                Keep(user, rec);
                 return user;
             });
         }

@@ -34,29 +34,23 @@ namespace LeanCloud
 
         public Task<T> GetAsync(string objectId)
         {
-            return Task.Run(() =>
+            return AVServer.Request(() =>
             {
-                lock (AVServer.Gate)
-                {
-                    AVServer.Record r = AVServer.Find(className, objectId);
-                    if (r == null) throw new AVException("Object not found.");
-                    return (T)AVObject.FromRecord(className, r);
-                }
+                AVServer.Record r = AVServer.Find(className, objectId);
+                if (r == null) throw new AVException("Object not found.");
+                return (T)AVObject.FromRecord(className, r);
             });
         }
 
         public Task<IEnumerable<T>> FindAsync()
         {
-            return Task.Run(() =>
+            return AVServer.Request(() =>
             {
-                lock (AVServer.Gate)
-                {
-                    IEnumerable<AVServer.Record> rows = AVServer.Table(className).Where(r => filters.All(f => f(r)));
-                    if (orderKey != null)
-                        rows = descending ? rows.OrderByDescending(r => Value(r, orderKey), Comparer<object>.Create(Compare))
-                                          : rows.OrderBy(r => Value(r, orderKey), Comparer<object>.Create(Compare));
-                    return (IEnumerable<T>)rows.Take(limit).Select(r => (T)AVObject.FromRecord(className, r)).ToList();
-                }
+                IEnumerable<AVServer.Record> rows = AVServer.Table(className).Where(r => filters.All(f => f(r)));
+                if (orderKey != null)
+                    rows = descending ? rows.OrderByDescending(r => Value(r, orderKey), Comparer<object>.Create(Compare))
+                                      : rows.OrderBy(r => Value(r, orderKey), Comparer<object>.Create(Compare));
+                return (IEnumerable<T>)rows.Take(limit).Select(r => (T)AVObject.FromRecord(className, r)).ToList();
             });
         }
 

@@ -1,10 +1,13 @@
-// Stand-in for the LeanCloud backend service: the in-process server (object store, users, clock).
+// Stand-in for the LeanCloud backend service: the in-process server (object store, users, clock), kept in a data file.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.Encodings.Web;
 using System.Text.Json;
+using System.Threading.Tasks;
+using UnityEngine;
 
 namespace LeanCloud
 {
@@ -20,47 +23,109 @@ namespace LeanCloud
 
         internal static readonly object Gate = new object();
         static readonly Dictionary<string, List<Record>> classes = new Dictionary<string, List<Record>>();
+        static string storePath;   // the data file the store is kept in this launch (null: not read yet)
 
-        static AVServer()
+        // The server keeps its objects in backend.json in the data folder, written back after each change. A launch
+        // starts from it, or while there is none, from the file the setting GAME_BACKEND_DATA names.
+        static string StorePath => Path.Combine(Application.persistentDataPath, "backend.json");
+
+        /// <summary>A request on a worker thread; it fails, as the real client's, while the device is offline.</summary>
+        internal static Task<T> Request<T>(Func<T> call) => Task.Run(() =>
         {
-            string path = Environment.GetEnvironmentVariable("GAME_BACKEND_DATA");
-            if (!string.IsNullOrEmpty(path)) Load(path);
-        }
+            if (Application.internetReachability == NetworkReachability.NotReachable) throw new AVException("The network is unreachable.");
+            lock (Gate)
+            {
+                if (storePath != StorePath)
+                {
+                    string seed = Environment.GetEnvironmentVariable("GAME_BACKEND_DATA");
+                    classes.Clear();
+                    if (File.Exists(StorePath)) Read(StorePath);
+                    else if (!string.IsNullOrEmpty(seed)) Read(seed);
+                    storePath = StorePath;
+                }
+                return call();
+            }
+        });
 
-        /// <summary>Empties the store and signs the client out.</summary>
-        public static void Reset()
-        {
-            lock (Gate) classes.Clear();
-            AVUser.current = null;
-        }
+        internal static Task Request(Action call) => Request<object>(() => { call(); return null; });
 
-        // Data file (setting GAME_BACKEND_DATA, or Load(path)): {"ClassName": [{"objectId": "..", "createdAt": "..",
+        // Data file (backend.json, GAME_BACKEND_DATA, or Load(path)): {"ClassName": [{"objectId": "..", "createdAt": "..",
         // "updatedAt": "..", "field": value, ...}, ...], ...}. Dates are ISO-8601 text; objectId is made when absent.
         // "_User" rows are users and hold "username" and "password". Values: string, bool, null, whole numbers (int,
         // or long when too big), other numbers (double), {"__type":"File","name":"..","url":".."} (an AVFile).
+        /// <summary>Replaces the store with the objects of a data file.</summary>
         public static void Load(string path)
         {
-            Reset();
-            using var doc = JsonDocument.Parse(File.ReadAllText(path));
             lock (Gate)
-                foreach (JsonProperty cls in doc.RootElement.EnumerateObject())
-                    foreach (JsonElement row in cls.Value.EnumerateArray())
-                    {
-                        var r = new Record { Id = NewId(), CreatedAt = DateTime.Now };
-                        r.UpdatedAt = r.CreatedAt;
-                        foreach (JsonProperty f in row.EnumerateObject())
-                        {
-                            switch (f.Name)
-                            {
-                                case "objectId": r.Id = f.Value.GetString(); break;
-                                case "createdAt": r.CreatedAt = DateTime.Parse(f.Value.GetString(), CultureInfo.InvariantCulture); break;
-                                case "updatedAt": r.UpdatedAt = DateTime.Parse(f.Value.GetString(), CultureInfo.InvariantCulture); break;
-                                case "password" when cls.Name == "_User": r.Password = f.Value.GetString(); break;
-                                default: r.Fields[f.Name] = FromJson(f.Value); break;
-                            }
-                        }
-                        Table(cls.Name).Add(r);
-                    }
+            {
+                classes.Clear();
+                Read(path);
+                storePath = StorePath;
+                Write();
+            }
+        }
+
+        static void Read(string path)
+        {
+            using var doc = JsonDocument.Parse(File.ReadAllText(path));
+            foreach (JsonProperty cls in doc.RootElement.EnumerateObject())
+                foreach (JsonElement row in cls.Value.EnumerateArray()) Table(cls.Name).Add(ReadRecord(row));
+        }
+
+        internal static Record ReadRecord(JsonElement row)
+        {
+            var r = new Record { Id = NewId(), CreatedAt = DateTime.Now };
+            r.UpdatedAt = r.CreatedAt;
+            foreach (JsonProperty f in row.EnumerateObject())
+            {
+                switch (f.Name)
+                {
+                    case "objectId": r.Id = f.Value.GetString(); break;
+                    case "createdAt": r.CreatedAt = DateTime.Parse(f.Value.GetString(), CultureInfo.InvariantCulture); break;
+                    case "updatedAt": r.UpdatedAt = DateTime.Parse(f.Value.GetString(), CultureInfo.InvariantCulture); break;
+                    case "password": r.Password = f.Value.GetString(); break;
+                    default: r.Fields[f.Name] = FromJson(f.Value); break;
+                }
+            }
+            return r;
+        }
+
+        // Callers hold Gate.
+        static void Write()
+        {
+            using var file = File.Create(storePath);
+            using var w = new Utf8JsonWriter(file, new JsonWriterOptions { Indented = true, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping });
+            w.WriteStartObject();
+            foreach (var cls in classes)
+            {
+                w.WriteStartArray(cls.Key);
+                foreach (Record r in cls.Value) WriteRecord(w, r, r.Password);
+                w.WriteEndArray();
+            }
+            w.WriteEndObject();
+        }
+
+        internal static void WriteRecord(Utf8JsonWriter w, Record r, string password)
+        {
+            w.WriteStartObject();
+            w.WriteString("objectId", r.Id);
+            w.WriteString("createdAt", r.CreatedAt.ToString("o"));
+            w.WriteString("updatedAt", r.UpdatedAt.ToString("o"));
+            if (password != null) w.WriteString("password", password);
+            foreach (var kv in r.Fields)
+            {
+                w.WritePropertyName(kv.Key);
+                if (kv.Value is AVFile f)
+                {
+                    w.WriteStartObject();
+                    w.WriteString("__type", "File");
+                    w.WriteString("name", f.Name);
+                    w.WriteString("url", f.Url);
+                    w.WriteEndObject();
+                }
+                else JsonSerializer.Serialize(w, kv.Value);
+            }
+            w.WriteEndObject();
         }
 
         static object FromJson(JsonElement v)
@@ -93,7 +158,7 @@ namespace LeanCloud
         internal static Record Find(string className, string id) => Table(className).FirstOrDefault(r => r.Id == id);
 
         /// <summary>Creates or updates the record with the given values; returns it.</summary>
-        internal static Record Save(string className, string id, Dictionary<string, object> values)
+        internal static Record Save(string className, string id, Dictionary<string, object> values, string password = null)
         {
             Record r = id == null ? null : Find(className, id);
             if (id != null && r == null) throw new AVException("Object not found.");
@@ -103,7 +168,9 @@ namespace LeanCloud
                 Table(className).Add(r);
             }
             foreach (var kv in values) r.Fields[kv.Key] = kv.Value;
+            r.Password ??= password;
             r.UpdatedAt = DateTime.Now;
+            Write();
             return r;
         }
     }

@@ -15,7 +15,7 @@ namespace UnityEngine
         public static float FixedStep = 1f / 30f;
         public static string DataPath = Environment.GetEnvironmentVariable("GAME_DATA_PATH") ?? Path.Combine(Directory.GetCurrentDirectory(), "player-data");
         public static string CachePath = Environment.GetEnvironmentVariable("GAME_CACHE_PATH");   // null: DataPath/cache
-        public static NetworkReachability InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static NetworkReachability InternetReachability = Enum.Parse<NetworkReachability>(Environment.GetEnvironmentVariable("GAME_NETWORK") ?? "ReachableViaLocalAreaNetwork");
         public static SystemLanguage Language = DefaultLanguage();
 
         public static bool QuitRequested { get; internal set; }
