@@ -213,6 +213,45 @@ namespace Tests
         }
 
         [Fact]
+        public void J21_Courier_screen_buys_and_equips_the_donkey_which_the_next_run_carries()
+        {
+            using var w = new World("main");
+            w.Run("click CourierBtn", "wait 3", "click bg", "click bg");
+            Assert.Equal("获得<color=magenta>10%</color>金币与宝石的额外奖励.", Text(w, "donkey/DescribeText"));
+            Assert.False(Active(w, "donkey/SetupBtn"));
+            w.Run("click donkey/BuyBtn");
+            Assert.True((bool)Get("courier_donkey", "isHave"));
+            Assert.Equal("0", Text(w, "GoldText"));
+            Assert.Equal("升级", Text(w, "donkey/BuyBtn/BuyText"));
+            Assert.Equal("3000", Text(w, "donkey/PriceText"));
+            w.Run("click donkey/SetupBtn");
+            Assert.Equal("donkey", Get("currectCourier", "name"));
+            Assert.Equal("已装备", Text(w, "donkey/SetupBtn/SetupText"));
+
+            w.Run("click goat/BuyBtn");
+            Assert.Equal("金币不足,是否前往商店购买?", Text(w, "Canvas/EnterShopDialog"));
+            Assert.False((bool)Get("courier_goat", "isHave"));
+            w.Run("click EnterShopCancelBtn", "click BackBtn", "wait 3", "click DanRenMode", "wait 0.5", "click startBtn", "wait 3");
+            Assert.Contains("Analytics.CustomEvent courier.use {name=Donkey}", w.Output);
+            Assert.NotNull(w.Find("centaurWarrunner(Clone)/donkey(Clone)"));
+        }
+
+        [Theory]
+        [InlineData(7, 30, 8)]    // owned: up to the next rank at its price, in gems
+        [InlineData(10, 0, 10)]   // rankMax: refused
+        public void Courier_upgrade_by_rank(int rank, int gem, int after)
+        {
+            using var w = new World("courier");
+            Put("courier_donkey", "isHave", true);
+            Put("courier_donkey", "rank", rank);
+            Money(0, 100);
+            string output = w.Run("scene courier", "click donkey/BuyBtn");
+            if (after == rank) Assert.Contains("Tips: 已满级!", output);
+            Assert.Equal(after, Get("courier_donkey", "rank"));
+            Assert.Equal(100 - gem, Get("common", "gem"));
+        }
+
+        [Fact]
         public void J22_Achievements_reached_rows_complete_first_and_rewards_end_them()
         {
             using var w = new World("achievement");
