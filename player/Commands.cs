@@ -95,6 +95,7 @@ namespace Player
 
         static void Send(GameObject go, string method, string arg)
         {
+            if (method == "PayResult") throw new ArgumentException("PayResult is the billing SDK's answer, not the player's");
             if (arg == null) { go.SendMessage(method); return; }
             MethodInfo m = go.GetComponents<MonoBehaviour>()
                 .Select(b => b.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
@@ -124,7 +125,7 @@ namespace Player
 
         static string F(float f) => f.ToString("0.##", Inv);
 
-        /// <summary>One object's state: active, position, scale; text, alpha and fill (when not 1), sprite, isOn, value when present.</summary>
+        /// <summary>One object's state: active, position, scale; text, alpha and fill (when not 1), sprite, texture, isOn, value when present.</summary>
         public static string State(GameObject go)
         {
             Transform t = go.transform;
@@ -141,6 +142,7 @@ namespace Player
                 if (img.fillAmount != 1f) s.Append(" fill=").Append(F(img.fillAmount));
                 if (img.sprite != null) s.Append(" sprite=").Append(img.sprite.name);
             }
+            if (go.GetComponent<RawImage>() is RawImage raw && raw.texture != null) s.Append(" texture=").Append(raw.texture.width).Append('x').Append(raw.texture.height);
             if (go.GetComponent<SpriteRenderer>() is SpriteRenderer sr && sr.sprite != null) s.Append(" sprite=").Append(sr.sprite.name);
             if (go.GetComponent<Toggle>() is Toggle toggle) s.Append(" isOn=").Append(toggle.isOn ? "true" : "false");
             if (go.GetComponent<Slider>() is Slider slider) s.Append(" value=").Append(F(slider.value));

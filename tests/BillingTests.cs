@@ -7,7 +7,6 @@ namespace Tests
 {
     public class BillingTests
     {
-        const string Paid = "send YiJieSDKManager PayResult {\"result\":\"0\",\"customParams\":\"\"}";
 
         static DateBase.Date Row(string id) => DateBase.db.SelectKey<DateBase.Date>("dates", id);
 
@@ -55,7 +54,8 @@ namespace Tests
             Assert.Equal(0, Common("gold"));
             Assert.True(w.Find("GiftBtn").activeSelf);
 
-            w.Run(Paid, "wait 0.5");
+            w.Paid();
+            w.Run("wait 0.5");
             Assert.Equal(1888, Common("gold"));
             Assert.Equal(8, Common("gem"));
             Assert.Equal(3, Common("key"));

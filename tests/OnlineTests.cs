@@ -223,7 +223,7 @@ namespace Tests
             using var w = Main(PromoJson(1), register: false);
             w.Until(() => w.Find("MoreGamePanel").activeSelf);
             w.Run("wait 0.1");
-            Assert.Equal(3, w.Find("Picture").GetComponent<RawImage>().texture.width);
+            Assert.Contains("texture=3x2", w.Run("show Picture"));
             Assert.Equal("New!", Text(w, "ContentText"));
             Assert.Equal(1, (int)Row("moreGames")["showId"]);
             Assert.Contains("[OpenURL] https://example.com/g", w.Run("click Picture"));

@@ -333,7 +333,7 @@ namespace Tests
             Assert.Contains("1元", Run.Text(w, "BuyRebornText_CNY"));
             Assert.Contains("Tips: 购买失败!", w.Run("click CNYSubmitBtn", "wait 0.1"));
             Assert.Equal("0", Run.Text(w, "LifeText"));
-            w.Run("send YiJieSDKManager PayResult {\"result\":\"0\",\"customParams\":\"\"}");
+            w.Paid();
             Assert.Equal("3", Run.Text(w, "LifeText"));
             Assert.Equal(0, Golbal.BuyRebornCount);
             Run.Touch(hero, w.Find("gold") ?? Object.Instantiate(Object.FindObjectOfType<LoadEndLessMap>().gold[0]).GetChild(0).gameObject);

@@ -308,7 +308,8 @@ namespace Tests
             Assert.Contains("------------PayResult={\"result\":\"1\"", output);
             Assert.Contains("Tips: 购买失败!", output);
             Assert.Equal(0, Get("common", "gem"));
-            w.Run("send YiJieSDKManager PayResult {\"result\":\"0\",\"customParams\":\"\"}", "wait 0.1");
+            w.Paid();
+            w.Run("wait 0.1");
             Assert.Equal(66, Get("common", "gem"));
 
             w.Run("click AddGoldBtn", "wait 3");

@@ -66,6 +66,13 @@ namespace Tests
             Assert.True(done());
         }
 
+        /// <summary>The billing SDK answers paid (only a test's own call does), then a frame runs.</summary>
+        public void Paid()
+        {
+            Find("YiJieSDKManager").SendMessage("PayResult", "{\"result\":\"0\",\"customParams\":\"\"}");
+            Host.Frame();
+        }
+
         /// <summary>An object of the live scene, as the player's commands name it.</summary>
         public GameObject Find(string obj) => Commands.Find(obj);
 

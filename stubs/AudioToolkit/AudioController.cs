@@ -1,11 +1,9 @@
-// Stand-in for the audio toolkit's AudioController (audio device): logs sounds, remembers the music and category volumes.
-using System.Collections.Generic;
+// Stand-in for the audio toolkit's AudioController (audio device): logs sounds, remembers the music.
 using UnityEngine;
 
 public static class AudioController
 {
     static string music;
-    static readonly Dictionary<string, float> categoryVolumes = new Dictionary<string, float>();
 
     public static void Play(string audioID) { Debug.Log("AudioController: Play " + audioID); }
 
@@ -25,7 +23,6 @@ public static class AudioController
 
     public static void SetCategoryVolume(string name, float volume)
     {
-        categoryVolumes[name] = volume;
         Debug.Log("AudioController: SetCategoryVolume " + name + " " + volume);
     }
 }

@@ -16,7 +16,7 @@ public static class KTPlay
 
 		public KTPlayEvent KTPlayEventResult;
 		public bool hasNewActivity, isEnabled;
-		public IList rewards = new ArrayList();
+		public IList rewards;
 		public string linkScheme;
 		public KTError playError;
 		public KTInterstitialState interstitialState;
@@ -26,14 +26,6 @@ public static class KTPlay
 			using JsonDocument doc = JsonDocument.Parse(param);
 			JsonElement e = doc.RootElement;
 			KTPlayEventResult = KTService.Event<KTPlayEvent>(e);
-			hasNewActivity = KTService.Bool(e, "hasNewActivity");
-			isEnabled = KTService.Bool(e, "isEnabled");
-			linkScheme = KTService.Str(e, "linkScheme");
-			playError = KTService.ErrorOf(e);
-			if (e.TryGetProperty("interstitialState", out var s)) interstitialState = System.Enum.Parse<KTInterstitialState>(s.GetString());
-			if (e.TryGetProperty("rewards", out var r))
-				foreach (JsonElement i in r.EnumerateArray())
-					rewards.Add(new KTPlayRewardsItem { name = KTService.Str(i, "name"), typeId = KTService.Str(i, "typeId"), value = KTService.Long(i, "value") });
 		}
 	}
 
@@ -45,11 +37,12 @@ public static class KTPlay
 
 	public static void SetViewDidAppearCallback(MonoBehaviour obj, KTCallback cb) { callbacks["appear"] = (obj, cb); }
 	public static void SetViewDidDisappearCallback(MonoBehaviour obj, KTCallback cb) { callbacks["disappear"] = (obj, cb); }
-	public static void SetDidDispatchRewardsCallback(MonoBehaviour obj, KTCallback cb) { callbacks["rewards"] = (obj, cb); }
-	public static void SetActivityStatusChangedCallback(MonoBehaviour obj, KTCallback cb) { callbacks["activity"] = (obj, cb); }
-	public static void SetAvailabilityChangedCallback(MonoBehaviour obj, KTCallback cb) { callbacks["availability"] = (obj, cb); }
-	public static void SetDeepLinkCallback(MonoBehaviour obj, KTCallback cb) { callbacks["deepLink"] = (obj, cb); }
-	public static void SetScreenshotCallback(MonoBehaviour obj, KTCallback cb) { callbacks["screenshot"] = (obj, cb); }
+	// The stand-in has no rewards, activities, availability changes, deep links or screenshots to report.
+	public static void SetDidDispatchRewardsCallback(MonoBehaviour obj, KTCallback cb) { }
+	public static void SetActivityStatusChangedCallback(MonoBehaviour obj, KTCallback cb) { }
+	public static void SetAvailabilityChangedCallback(MonoBehaviour obj, KTCallback cb) { }
+	public static void SetDeepLinkCallback(MonoBehaviour obj, KTCallback cb) { }
+	public static void SetScreenshotCallback(MonoBehaviour obj, KTCallback cb) { }
 
 	public static bool IsEnabled() => true;
 	public static bool IsShowing() => showing;

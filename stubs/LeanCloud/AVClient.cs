@@ -17,7 +17,7 @@ namespace LeanCloud
             Debug.Log("LeanCloud: region " + region);
         }
 
-        internal static void Initialize(string applicationID, string applicationKey)
+        internal static void Initialize(string applicationID)
         {
             Debug.Log("LeanCloud: initialized app " + applicationID + " (region " + Region + ")");
         }
@@ -29,7 +29,7 @@ namespace LeanCloud
         public string applicationID;
         public string applicationKey;
 
-        void Start() { AVClient.Initialize(applicationID, applicationKey); }
+        void Start() { AVClient.Initialize(applicationID); }
     }
 
     public static class AVCloud

@@ -35,6 +35,5 @@ namespace UnityEngine
     {
         internal bool doneValue;
         public bool isDone => doneValue;
-        public bool allowSceneActivation { get; set; } = true;
     }
 }

@@ -126,12 +126,9 @@ namespace UnityEngine
 
             if (pendingLoad is (string name, AsyncOperation op))
             {
-                if (op.allowSceneActivation)
-                {
-                    pendingLoad = null;
-                    Load(name, scenes[name].build);
-                    op.doneValue = true;
-                }
+                pendingLoad = null;
+                Load(name, scenes[name].build);
+                op.doneValue = true;
             }
 
             objects.RemoveAll(g => g.dead);

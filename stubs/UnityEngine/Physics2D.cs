@@ -5,12 +5,11 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float angularVelocity;
         public bool isKinematic;
 
         // The velocity change of one 0.02 s physics step for a unit mass and inertia.
         public void AddForce(Vector2 force) { velocity = new Vector2(velocity.x + force.x * 0.02f, velocity.y + force.y * 0.02f); }
-        public void AddTorque(float torque) { angularVelocity += torque * 0.02f * 57.29578f; }
+        public void AddTorque(float torque) { }   // rotation is not kept
     }
 
     public class Collider2D : Behaviour

@@ -47,7 +47,6 @@ namespace UnityEngine
                 }
                 return new Vector3(Wrap(ex / Deg), Wrap(ey / Deg), Wrap(ez / Deg));
             }
-            set { this = Euler(value); }
         }
 
         static float Wrap(float a)

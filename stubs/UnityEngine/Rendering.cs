@@ -21,23 +21,21 @@ namespace UnityEngine
         public Color color = Color.white;
 
         public Material() { }
-        public Material(Material source) { name = source.name; color = source.color; }
     }
 
     public class Renderer : Component
     {
         Material own;
-        public Material sharedMaterial;
         public int sortingOrder;
 
-        // As in Unity: the first read gives this renderer its own copy of the shared material.
+        // As in Unity: the first read gives this renderer its own material.
         public Material material
         {
             get
             {
                 if (own == null || own.owner != this)
                 {
-                    own = sharedMaterial != null ? new Material(sharedMaterial) : new Material();
+                    own = new Material();
                     own.owner = this;
                 }
                 return own;
@@ -77,19 +75,21 @@ namespace UnityEngine
     public class Texture : Object
     {
         public int width { get; protected set; }
+        public int height { get; protected set; }
     }
 
     public class Texture2D : Texture
     {
-        internal Texture2D(int width) { this.width = width; }
+        internal Texture2D(int width, int height) { this.width = width; this.height = height; }
 
-        // A PNG gives its width from the IHDR header.
+        // A PNG gives its size from the IHDR header.
         public bool LoadImage(byte[] bytes)
         {
             byte[] sig = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A };
             if (bytes == null || bytes.Length < 24) return false;
             for (int i = 0; i < 8; i++) if (bytes[i] != sig[i]) return false;
             width = (bytes[16] << 24) | (bytes[17] << 16) | (bytes[18] << 8) | bytes[19];
+            height = (bytes[20] << 24) | (bytes[21] << 16) | (bytes[22] << 8) | bytes[23];
             return true;
         }
     }

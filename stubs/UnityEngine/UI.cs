@@ -75,7 +75,7 @@ namespace UnityEngine.UI
         bool m_IsOn;
         ToggleGroup m_Group;
         ToggleEvent m_OnValueChanged = new ToggleEvent();
-        public ToggleEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
+        public ToggleEvent onValueChanged { get { return m_OnValueChanged; } }
         public ToggleGroup group { get { return m_Group; } set { m_Group = value; } }
 
         // In an active group, turning one on turns the others off (each fires false); the last one on stays on.
@@ -128,7 +128,7 @@ namespace UnityEngine.UI
 
         float m_MaxValue = 1f, m_Value;
         SliderEvent m_OnValueChanged = new SliderEvent();
-        public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
+        public SliderEvent onValueChanged { get { return m_OnValueChanged; } }
         public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; this.value = m_Value; } }
 
         // Kept between 0 and maxValue; a change fires onValueChanged.

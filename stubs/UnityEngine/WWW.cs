@@ -23,12 +23,12 @@ namespace UnityEngine
             catch (Exception e) { error = e.Message; }
         }
 
-        // A new texture from the bytes (PNG gives its width).
+        // A new texture from the bytes (PNG gives its size).
         public Texture2D texture
         {
             get
             {
-                Texture2D t = new Texture2D(2);
+                Texture2D t = new Texture2D(2, 2);
                 if (bytes != null) t.LoadImage(bytes);
                 return t;
             }
