@@ -107,7 +107,7 @@ namespace LeanCloud
                         cachedIn = Application.persistentDataPath;
                         if (File.Exists(CacheFile))
                             using (var doc = JsonDocument.Parse(File.ReadAllText(CacheFile)))
-                                current = (AVUser)FromRecord("_User", AVServer.ReadRecord(doc.RootElement));
+                                current = (AVUser)FromRecord("_User", AVServer.ReadRecord(doc.RootElement, true));
                     }
                     return current;
                 }

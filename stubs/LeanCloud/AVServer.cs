@@ -35,14 +35,8 @@ namespace LeanCloud
             if (Application.internetReachability == NetworkReachability.NotReachable) throw new AVException("The network is unreachable.");
             lock (Gate)
             {
-                if (storePath != StorePath)
-                {
-                    string seed = Environment.GetEnvironmentVariable("GAME_BACKEND_DATA");
-                    classes.Clear();
-                    if (File.Exists(StorePath)) Read(StorePath);
-                    else if (!string.IsNullOrEmpty(seed)) Read(seed);
-                    storePath = StorePath;
-                }
+                string path = StorePath;
+                if (storePath != path) Open(File.Exists(path) ? path : Environment.GetEnvironmentVariable("GAME_BACKEND_DATA"));
                 return call();
             }
         });
@@ -58,21 +52,25 @@ namespace LeanCloud
         {
             lock (Gate)
             {
-                classes.Clear();
-                Read(path);
-                storePath = StorePath;
+                Open(path);
                 Write();
             }
         }
 
-        static void Read(string path)
+        // Callers hold Gate. The store holds the objects of the data file at path (none: empty), kept in StorePath.
+        static void Open(string path)
         {
-            using var doc = JsonDocument.Parse(File.ReadAllText(path));
-            foreach (JsonProperty cls in doc.RootElement.EnumerateObject())
-                foreach (JsonElement row in cls.Value.EnumerateArray()) Table(cls.Name).Add(ReadRecord(row));
+            classes.Clear();
+            if (!string.IsNullOrEmpty(path))
+            {
+                using var doc = JsonDocument.Parse(File.ReadAllText(path));
+                foreach (JsonProperty cls in doc.RootElement.EnumerateObject())
+                    foreach (JsonElement row in cls.Value.EnumerateArray()) Table(cls.Name).Add(ReadRecord(row, cls.Name == "_User"));
+            }
+            storePath = StorePath;
         }
 
-        internal static Record ReadRecord(JsonElement row)
+        internal static Record ReadRecord(JsonElement row, bool user)
         {
             var r = new Record { Id = NewId(), CreatedAt = DateTime.Now };
             r.UpdatedAt = r.CreatedAt;
@@ -83,7 +81,7 @@ namespace LeanCloud
                     case "objectId": r.Id = f.Value.GetString(); break;
                     case "createdAt": r.CreatedAt = DateTime.Parse(f.Value.GetString(), CultureInfo.InvariantCulture); break;
                     case "updatedAt": r.UpdatedAt = DateTime.Parse(f.Value.GetString(), CultureInfo.InvariantCulture); break;
-                    case "password": r.Password = f.Value.GetString(); break;
+                    case "password" when user: r.Password = f.Value.GetString(); break;
                     default: r.Fields[f.Name] = FromJson(f.Value); break;
                 }
             }
