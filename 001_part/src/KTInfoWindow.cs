@@ -7,15 +7,17 @@ public class KTInfoWindow : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Read once when the class is first used, so the window size follows the screen size at that
+	/// Read in Start, where the engine allows it, so the window size follows the screen size at that
 	/// time and does not change if the screen is resized later.
 	/// </summary>
-	private static float with = Screen.width * 4 / 5;
-	private static float height = Screen.height / 4;
+	private static float with;
+	private static float height;
 
 	private static string s_info = "The info display here!";
 
 	void Start () {
+		with = Screen.width * 4 / 5;
+		height = Screen.height / 4;
 		winRect = new Rect(40,40,with,height);
 	}
 	
@@ -31,8 +33,9 @@ public class KTInfoWindow : MonoBehaviour {
     }
 
 	public static void Info(string info) {
-		// Prepends, so the newest message shows first; the text grows without limit because
-		// nothing is ever removed.
+		// Prepends, so the newest message shows first; the oldest text is cut so the text area can
+		// still draw it.
 		s_info = info + "\n" + s_info;
+		if (s_info.Length > 10000) s_info = s_info.Substring(0, 10000);
 	}
 }
