@@ -102,16 +102,17 @@ namespace Tests
         [Fact]
         public void J15_Leaderboard_lists_top_30_and_own_rank_per_score_and_refuses_offline()
         {
-            using var w = Main(Users(Enumerable.Range(1, 31).Select(i => User("u" + i, i, 100 - i)).ToArray()));
+            // 101 players above: more than one page of the service's query results.
+            using var w = Main(Users(Enumerable.Range(1, 101).Select(i => User("u" + i, i, 200 - i)).ToArray()));
             w.Run("click LeaderboardBtn");
             Assert.True(w.Find("LeaderboardPanel").activeSelf);
             w.Until(() => Text(w, "UserSelf/rank") != "" && !w.Find("LoadingIndicator").activeSelf);
-            Assert.Equal(("u31", "31"), (Text(w, "user1/name"), Text(w, "user1/score")));
-            Assert.Equal(("u2", "2"), (Text(w, "user30/name"), Text(w, "user30/score")));
-            Assert.Equal(("Me", "0", "32"), (Text(w, "UserSelf/name"), Text(w, "UserSelf/score"), Text(w, "UserSelf/rank")));
+            Assert.Equal(("u101", "101"), (Text(w, "user1/name"), Text(w, "user1/score")));
+            Assert.Equal(("u72", "72"), (Text(w, "user30/name"), Text(w, "user30/score")));
+            Assert.Equal(("Me", "0", "102"), (Text(w, "UserSelf/name"), Text(w, "UserSelf/score"), Text(w, "UserSelf/rank")));
             w.Run("click scoreJuggernaut");
             w.Until(() => Text(w, "user1/name") == "u1");
-            Assert.Equal("99", Text(w, "user1/score"));
+            Assert.Equal("199", Text(w, "user1/score"));
 
             w.Run("click LeaderboardPanel/closeBtn");
             Host.InternetReachability = NetworkReachability.NotReachable;
@@ -149,7 +150,7 @@ namespace Tests
             Assert.Equal(900, (int)Row("score")["highestScore"]);
         }
 
-        // Rank = players strictly above + place among the tied ones; ties stay in storage order, as the list shows them.
+        // Rank = players strictly above + place among the tied ones, the earlier updated first.
         [Fact]
         public void Own_rank_counts_those_above_plus_place_among_ties()
         {
@@ -163,7 +164,7 @@ namespace Tests
             b["playerName"] = "b2";
             b.SaveAsync().Wait();
             w.Run("click scoreGolbal");
-            w.Until(() => Text(w, "UserSelf/rank") == "4" && Text(w, "user4/name") == "Me");
+            w.Until(() => Text(w, "UserSelf/rank") == "3" && Text(w, "user4/name") == "Me");
         }
 
         [Fact]
@@ -173,7 +174,7 @@ namespace Tests
             string[] tips = { "获得1888金币!", "获得免费抽奖3次!", "获得2888金币!", "获得20宝石!", "获得3888金币!", "获得免费抽奖5次!", "获得50宝石!" };
             for (int day = 0; day < 7; day++)
             {
-                if (day > 0) Put("signIn", "lastTime", DateTime.Now.AddHours(-25));
+                if (day > 0) Put("signIn", "lastTime", DateTime.Now.AddDays(-1));
                 w.Run("click SignInBtn");
                 w.Until(() => w.Find("GetRewardBtn").activeSelf);
                 Assert.Contains("Tips: " + tips[day], w.Run("click GetRewardBtn"));
@@ -194,13 +195,14 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData(23, 3, false, 3)]   // same day (less than a whole day): no reward
-        [InlineData(49, 3, true, 0)]    // a longer gap: the week starts again
-        [InlineData(25, 7, true, 0)]    // after day 7: the week starts again
-        public void Sign_in_day_arithmetic(int hoursAgo, int onDay, bool reward, int onDayAfter)
+        [InlineData(0, 0, 3, false, 3)]   // earlier the same day: no reward
+        [InlineData(0, -1, 3, true, 3)]   // late yesterday evening, less than a day ago: the next day's reward
+        [InlineData(2, 0, 3, true, 0)]    // a longer gap: the week starts again
+        [InlineData(1, 0, 7, true, 0)]    // after day 7: the week starts again
+        public void Sign_in_day_arithmetic(int daysAgo, int minutes, int onDay, bool reward, int onDayAfter)
         {
             using var w = Main("{}", register: false);
-            Put("signIn", "lastTime", DateTime.Now.AddHours(-hoursAgo));
+            Put("signIn", "lastTime", DateTime.Today.AddDays(-daysAgo).AddMinutes(minutes));
             Put("signIn", "onDay", onDay);
             w.Run("click SignInBtn");
             w.Until(() => w.Output.Contains("签到已过天数"));

@@ -61,8 +61,13 @@ namespace Tests
             Assert.Equal(0, Run.Count("effect_monster_found(Clone)"));
             Run.Touch(hero, Object.Instantiate(Object.FindObjectOfType<LoadEndLessMap>().gold[0]).GetChild(0).gameObject);
             Assert.Equal(1, Golbal.GoldValue);
-            w.Run("wait 5");
+            // A monster near the hero while invisibility lasts finds it once invisibility ends.
+            w.Run("wait 4.8");
+            GameObject near = Run.Spawn(w, "monster_yezhu01", 3);
+            Assert.Equal(0, Run.Count("effect_monster_found(Clone)"));
+            w.Run("wait 0.3");
             Assert.False(Run.Hero.IsYinShen);
+            Assert.Equal(Animator.StringToHash("found"), near.GetComponentInChildren<Animator>().GetCurrentAnimatorStateInfo(0).shortNameHash);
             Run.Touch(hero, Run.Spawn(w, "monster_yezhu02", 0.5f));
             Assert.Equal("2", Run.Text(w, "LifeText"));
         }

@@ -298,6 +298,10 @@ namespace Tests
             w.Run("wait 1.4");
             Assert.Equal(new Vector2(30, 40), body.velocity);
             Assert.Equal(1, Golbal.UseSkillDaPao);
+            // With no skill in the hero's slots, a buy button deals nothing.
+            for (int i = 1; i <= 3; i++) Run.Put("hero_centaurWarrunner", "skillSlot" + i, "empty");
+            Assert.DoesNotContain("[Exception]", w.Run("scene levelEndLess", "wait 0.1", "click Skill02BuyBtn"));
+            Assert.Equal(("empty", 1f), (Run.Sprite(w, "Skill02Btn"), w.Find("Skill02BuyBtn").GetComponent<Image>().fillAmount));
         }
 
         static void Pit(World w) =>

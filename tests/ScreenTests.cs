@@ -202,9 +202,9 @@ namespace Tests
             w.Run("click bg");
             Assert.Equal(1000, Get("common", "gold"));
             Assert.Equal("1000", Text(w, "GoldText"));
-            Assert.False((bool)Get("tutorial", "isGuideCourier"));
-            w.Run("click bg");
+            // Saved with the gold: leaving before the last tap neither replays it nor gives the gold again.
             Assert.True((bool)Get("tutorial", "isGuideCourier"));
+            w.Run("click bg");
             Assert.Null(w.Find("TutorialPanel(Clone)"));
 
             using var later = new World("courier", w.DataPath);

@@ -67,16 +67,6 @@ public class DateBase : MonoBehaviour
         {
             return;
         }
-        // Reads the row again instead of reusing versionDate, because the stored row can differ
-        // from the one built above when the store already existed.
-        var value = db.SelectKey<Date>("dates", new object[]{"version"});
-        // The new version is written before any seed row, so once this update has gone through, a
-        // later launch skips seeding no matter how the inserts below turn out.
-        value["value"] = versionValue;
-        db.Update<Date>("dates",new Date[]
-        {
-            value
-        });
         // Shared settings and balances. sfx and music are volume levels stored as floats, while
         // gold, gem and key are ints. Readers must unbox each value with the matching type.
         DateBase.Date date2 = new DateBase.Date(){
@@ -740,7 +730,7 @@ public class DateBase : MonoBehaviour
         });
         DateBase.Date date20 = new DateBase.Date(){
             ID = "skill_luoshi",
-            ["name"] = "bati",
+            ["name"] = "luoshi",
             ["nameCN"] = "落石",
             ["describeCN"] = "砸下一块巨石,阻挡一切敌人,持续<color=magenta>{0}秒</color>.",
             ["isHave"] = false,
@@ -843,7 +833,7 @@ public class DateBase : MonoBehaviour
         });
         DateBase.Date date23 = new DateBase.Date(){
             ID = "skill_huoyanzhijing",
-            ["name"] = "tiaoyue",
+            ["name"] = "huoyanzhijing",
             ["nameCN"] = "火焰之径",
             ["describeCN"] = "奔跑中带着火焰,对付身后敌人很有效,持续<color=magenta>{0}秒</color>.",
             ["isHave"] = false,
@@ -2038,7 +2028,16 @@ public class DateBase : MonoBehaviour
                 ["rewardValue"] = 20
             }
         });
-        // Reached only when every insert above has run in this launch.
+        // Reads the row again instead of reusing versionDate, because the stored row can differ
+        // from the one built above when the store already existed.
+        var value = db.SelectKey<Date>("dates", new object[]{"version"});
+        // The new version is written after every seed row, so a launch cut short before here seeds
+        // again next time; rows already there are kept, as Insert skips a taken key.
+        value["value"] = versionValue;
+        db.Update<Date>("dates",new Date[]
+        {
+            value
+        });
         Debug.Log("更新数据库版本为:" + this.versionValue);
     }
     /// <summary>

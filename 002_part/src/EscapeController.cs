@@ -12,7 +12,7 @@ public class EscapeController : MonoBehaviour
     void Update()
     {
         // 按了返回键
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             //根据场景进行判断
             switch (SceneManager.GetActiveScene().name)

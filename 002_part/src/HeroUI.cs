@@ -691,15 +691,14 @@ public class HeroUI : MonoBehaviour
             int nextLevel = currectLevel + 1;
             int maxLevel = (int)_dates["skillSpeed_LevelMax"];
 
-            SkillSpeedCurrectText.text = _dates["skillSpeed_" + currectLevel].ToString();
+            SkillSpeedCurrectText.text = (float)_dates["skillSpeed_" + currectLevel] * 100 + "%";
 
             if ((bool)_dates["isHave"])
             {
                 if (currectLevel < maxLevel)
                 {
                     // The skill speed value must be stored as a float, or the cast throws. It is
-                    // shown as a percent, so 0.25 displays as "25%", while the current value is
-                    // shown raw.
+                    // shown as a percent, as the current value is, so 0.25 displays as "25%".
                     var tempNextSkillSpeed = (float)_dates["skillSpeed_" + nextLevel] * 100;
                     SkillSpeedNextText.text = tempNextSkillSpeed.ToString() + "%";
                 }

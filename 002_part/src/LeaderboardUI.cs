@@ -49,10 +49,11 @@ public class LeaderboardUI : MonoSingleton<LeaderboardUI>
 					MonoSingleton<LoadingManager>.Instance.LoadError();
 				});
 			} else {
-				// Written on a worker thread and read only inside the queued main-thread callback,
-				// so the UI reads it after assignment.
-				avUserArry = t.Result;
+				// Set inside the queued main-thread callback, just before the refresh, so a reply to
+				// another score's request cannot replace it in between.
+				IEnumerable<AVUser> users = t.Result;
 				Loom.QueueOnMainThread (()=>{
+					avUserArry = users;
 					MonoSingleton<LoadingManager>.Instance.LoadStop();
 					// UI components may only be touched on the main thread, hence the Loom hop.
 					RefreshLeaderboard(scoreName);
@@ -89,12 +90,10 @@ public class LeaderboardUI : MonoSingleton<LeaderboardUI>
 	/// </summary>
 	void GetRank1 (string scoreName)
 	{
-		// Counts players with a strictly higher score; the query result size bounds this count.
-		AVUser.Query.WhereGreaterThan (scoreName, AVUser.CurrentUser.Get<int> (scoreName)).FindAsync ().ContinueWith (t => {
-			if (t.IsCompleted) {
-				// Only IsCompleted is checked, so a faulted task here would throw on Result
-				// instead of showing an error.
-				rank1 = t.Result.Count ();
+		// Counts players with a strictly higher score on the server, not within one page of results.
+		AVUser.Query.WhereGreaterThan (scoreName, AVUser.CurrentUser.Get<int> (scoreName)).CountAsync ().ContinueWith (t => {
+			if (!t.IsCanceled && !t.IsFaulted) {
+				rank1 = t.Result;
 				Loom.QueueOnMainThread (()=>{
 					// Rank2 needs rank1 set first, so the second query starts only after the first
 					// finishes.
@@ -112,8 +111,8 @@ public class LeaderboardUI : MonoSingleton<LeaderboardUI>
 		// Players tied on score are ordered by update time, and the player's position among them
 		// breaks the tie.
 		AVUser.Query.WhereEqualTo (scoreName, AVUser.CurrentUser.Get<int> (scoreName))
-			.OrderBy ("updateAt").FindAsync ().ContinueWith (t => {
-				if (t.IsCompleted) {
+			.OrderBy ("updatedAt").FindAsync ().ContinueWith (t => {
+				if (!t.IsCanceled && !t.IsFaulted) {
 					IEnumerable<AVUser> avuserArry = t.Result;
 					for (int i = 0; i < avuserArry.Count (); i++) {
 						if (AVUser.CurrentUser.Username == avuserArry.ElementAt (i).Username) {

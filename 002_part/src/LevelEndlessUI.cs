@@ -263,13 +263,13 @@ public class LevelEndlessUI : MonoBehaviour
 
 
     /// <summary>
-    /// The buy button is usable only once its fill is back at 1; a new buy empties it and refills
-    /// it over buySkillCD seconds, so buys are at most one per second. The slot then gets a random
-    /// skill from skillList.
+    /// The buy button is usable only once its fill is back at 1 and skillList holds a skill; a new
+    /// buy empties it and refills it over buySkillCD seconds, so buys are at most one per second.
+    /// The slot then gets a random skill from skillList.
     /// </summary>
     public void OnBuySkill01()
     {
-        if (Skill01BuyBtn.image.fillAmount >= 1)
+        if (Skill01BuyBtn.image.fillAmount >= 1 && skillList.Count > 0)
         {
             Skill01BuyBtn.transform.SetAsFirstSibling();
             Skill01BuyBtn.image.fillAmount = 0;
@@ -301,7 +301,7 @@ public class LevelEndlessUI : MonoBehaviour
 
     public void OnBuySkill02()
     {
-        if (Skill02BuyBtn.image.fillAmount >= 1)
+        if (Skill02BuyBtn.image.fillAmount >= 1 && skillList.Count > 0)
         {
             Skill02BuyBtn.transform.SetAsFirstSibling();
             Skill02BuyBtn.image.fillAmount = 0;
@@ -329,7 +329,7 @@ public class LevelEndlessUI : MonoBehaviour
 
     public void OnBuySkill03()
     {
-        if (Skill03BuyBtn.image.fillAmount >= 1)
+        if (Skill03BuyBtn.image.fillAmount >= 1 && skillList.Count > 0)
         {
             Skill03BuyBtn.transform.SetAsFirstSibling();
             Skill03BuyBtn.image.fillAmount = 0;

@@ -201,18 +201,15 @@ public class MonsterController : MonoBehaviour
             }
             else
             {
-                if (Vector2.Distance(trans.position, mHero.position) < FoundDistance)
+                // An invisible hero is not found; the check runs again each frame, so the monster
+                // finds the hero once invisibility ends.
+                if (Vector2.Distance(trans.position, mHero.position) < FoundDistance
+                    && !MonoSingleton<LevelEndlessManager>.Instance.thePlayerController.IsYinShen)
                 {
                     isRunState = true;
                     // Kills the patrol tween so it does not fight the chase movement.
                     trans.DOKill();
-                    // If the hero is invisible, isRunState is still set but the found coroutine
-                    // never starts. isFoundEndState then stays false, so this monster stays idle
-                    // for good.
-                    if (!MonoSingleton<LevelEndlessManager>.Instance.thePlayerController.IsYinShen)
-                    {
-                        StartCoroutine(MonsterFound());
-                    }
+                    StartCoroutine(MonsterFound());
                 }
             }
         }

@@ -37,7 +37,7 @@ public class MoreGamesUI : MonoBehaviour
 		AVQuery<AVObject> query = new AVQuery<AVObject>("MoreGames");
 		// A single fixed record holds the promoted game; showId acts as a version number.
 		query.GetAsync ("563c800060b2f42a3199827e").ContinueWith (t => {
-			if(t.IsCompleted){
+			if(!t.IsCanceled && !t.IsFaulted){
 				AVObject _moreGame = t.Result;
 				moreGameID_server = _moreGame.Get<int>("showId");
 				moreGame_openUrl = _moreGame.Get<string>("openUrl");

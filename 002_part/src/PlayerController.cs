@@ -53,7 +53,7 @@ public class PlayerController : MonoBehaviour
 
     [HideInInspector]
     public bool IsYinShen;
-    bool IsWuDi, isWuDi02;
+    bool IsWuDi, isWuDi02, isWuDiDaPao;
     [HideInInspector]
     public bool IsBaTi;
     bool isInSkill;
@@ -341,12 +341,16 @@ public class PlayerController : MonoBehaviour
                     MonoSingleton<TutorialManager>.Instance.RefreshText("看到没?<color=magenta>杀死怪物就有机率掉落技能符</color>,当你吃到符时就会获取技能!<color=magenta>技能就在右下角</color>,快去使用吧!");
                     MonoSingleton<TutorialManager>.Instance.SetParentAndSibling(MonoSingleton<LevelEndlessManager>.Instance.theLevelEndLessUI.Skill01Btn.transform.parent.parent, 0);
                     TDGAMission.OnBegin("指引_获得符文并使用技能");
-                    MonoSingleton<LevelEndlessManager>.Instance.theLevelEndLessUI.Skill01Btn.onClick.AddListener(() =>
+                    // The listener removes itself, so later presses of the skill button leave the tutorial alone.
+                    UnityEngine.Events.UnityAction onSkill = null;
+                    onSkill = () =>
                     {
                         MonoSingleton<TutorialManager>.Instance.DeleteTutorial();
                         MonoSingleton<TutorialManager>.Instance.ResetParentAndSibling(MonoSingleton<LevelEndlessManager>.Instance.theLevelEndLessUI.Skill01Btn.transform.parent.parent);
                         TDGAMission.OnCompleted("指引_获得符文并使用技能");
-                    });
+                        MonoSingleton<LevelEndlessManager>.Instance.theLevelEndLessUI.Skill01Btn.onClick.RemoveListener(onSkill);
+                    };
+                    MonoSingleton<LevelEndlessManager>.Instance.theLevelEndLessUI.Skill01Btn.onClick.AddListener(onSkill);
                     _tutorial["isRune"] = true;
                     DateBase.db.Update<DateBase.Date>("dates", _tutorial);
                 }
@@ -414,7 +418,7 @@ public class PlayerController : MonoBehaviour
     public void GetLotsGold()
     {
         Golbal.GoldValue += 20;
-        Instantiate(effect_other_dropGold, hero_v_hit.position, Quaternion.identity);
+        Instantiate(effect_other_dropLotsGold, hero_v_hit.position, Quaternion.identity);
     }
 
     /// <summary>
@@ -432,7 +436,7 @@ public class PlayerController : MonoBehaviour
             // and no post-hit blink.
             if (IsBaTi || isInSkill)
             { }
-            else if (IsWuDi || isWuDi02)
+            else if (IsWuDi || isWuDi02 || isWuDiDaPao)
             {
                 mHeroSpeed = mHeroSpeedTemp01;
                 heroAnimator.speed = 1;
@@ -542,7 +546,9 @@ public class PlayerController : MonoBehaviour
                 Reset();
             }
             // Grants 5 seconds of post-hit invulnerability, longer than the 2 seconds after a
-            // normal hit, so the hero can land safely after the reposition.
+            // normal hit, so the hero can land safely after the reposition; an earlier blink is
+            // stopped so it cannot end this one.
+            StopCoroutine("WaitBehit");
             StartCoroutine("WaitBehit", 5);
 
             MonoSingleton<LevelEndlessManager>.Instance.theLevelEndLessUI.RefreshLife(mHeroLife.ToString());
@@ -607,12 +613,16 @@ public class PlayerController : MonoBehaviour
 	            MonoSingleton<TutorialManager>.Instance.RefreshText("这么快就挂啦,噢,没关系,<color=magenta>我送你几颗宝石用来买活,</color>你就可以瞬间原地复活啦!");
 	            MonoSingleton<TutorialManager>.Instance.SetParentAndSibling(MonoSingleton<LevelEndlessManager>.Instance.theLevelEndLessUI.BuyRebornSubmitBtn.transform,0);
 	            TDGAMission.OnBegin("指引_买活");
-	            MonoSingleton<LevelEndlessManager>.Instance.theLevelEndLessUI.BuyRebornSubmitBtn.onClick.AddListener(()=>
+	            // The listener removes itself, so later revives leave the tutorial and the time scale alone.
+	            UnityEngine.Events.UnityAction onBuyReborn = null;
+	            onBuyReborn = ()=>
 				{
 					MonoSingleton<TutorialManager>.Instance.DeleteTutorial();
 					MonoSingleton<TutorialManager>.Instance.ResetParentAndSibling(MonoSingleton<LevelEndlessManager>.Instance.theLevelEndLessUI.BuyRebornSubmitBtn.transform);
 					TDGAMission.OnCompleted("指引_买活");
-				});
+					MonoSingleton<LevelEndlessManager>.Instance.theLevelEndLessUI.BuyRebornSubmitBtn.onClick.RemoveListener(onBuyReborn);
+				};
+	            MonoSingleton<LevelEndlessManager>.Instance.theLevelEndLessUI.BuyRebornSubmitBtn.onClick.AddListener(onBuyReborn);
 	            _tutorial["isBuyReborn"] = true;
 	            DateBase.db.Update<DateBase.Date>("dates", _tutorial);
 	        }
@@ -652,7 +662,8 @@ public class PlayerController : MonoBehaviour
         mHeroLife = mHeroLifeMax;
         MonoSingleton<LevelEndlessManager>.Instance.theLevelEndLessUI.RefreshLife(mHeroLife.ToString());
         mHeroSpeed = mHeroSpeedTemp01;
-        StartCoroutine(WaitYinShen(5f));//new re-born player has YinShen time 
+        StopCoroutine("WaitYinShen");
+        StartCoroutine("WaitYinShen", 5f);//new re-born player has YinShen time 
     }
     /// <summary>
     /// 玩家死亡
@@ -964,14 +975,15 @@ public class PlayerController : MonoBehaviour
         // recast stops the coroutine before the restore runs.
         Camera.main.GetComponent<CameraFollow>().smoothTime = 0.05f;
         // The hero is invincible, stopped and faded out during the 1.3 second wind-up, then
-        // launched with the configured horizontal force and an upward speed of 40.
-        IsWuDi = true;
+        // launched with the configured horizontal force and an upward speed of 40. Its own flag
+        // leaves the invincibility skill's running.
+        isWuDiDaPao = true;
         Instantiate(effect_skill_renjiandapao, hero_v_hit.position, Quaternion.identity);
         mHeroSpeed = 0;
         heroRigidbody.velocity = Vector2.zero;
         transColor.DOFade(0, 0.1f);
         yield return new WaitForSeconds(1.3f);
-        IsWuDi = false;
+        isWuDiDaPao = false;
         AudioController.Play("skill_renjiandapao");
         heroRigidbody.velocity = new Vector2(_forece, 40);
         mHeroSpeed = mHeroSpeedTemp01;

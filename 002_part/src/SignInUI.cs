@@ -87,8 +87,8 @@ public class SignInUI : MonoBehaviour {
 		
 	void SignInTime () {
 		// Uses server time so changing the device clock cannot unlock rewards.
-		System.TimeSpan diffSpan = currectTime.Subtract (lastTime);
-		// Whole days only: 23 hours gives 0, so no reward on the same day.
+		System.TimeSpan diffSpan = currectTime.Date.Subtract (lastTime.Date);
+		// Calendar days: the same day gives 0, so no reward; the next morning gives 1.
 		diffDay = diffSpan.Days;
 		Debug.Log ("距上次签到已过天数:" + diffDay);
 		if (diffDay == 1) {

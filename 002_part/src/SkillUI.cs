@@ -155,6 +155,9 @@ public class SkillUI : MonoBehaviour {
 		// here before the buy button is used.
 		selectedSkill = obj.name;
 		RefreshSkillAttribute(obj.name);
+		// Kills a hide still fading, so its completion cannot deactivate the panel opened now.
+		SkillAttributePanel.DOKill();
+		SkillAttributeConect.DOKill();
 		SkillAttributePanel.gameObject.SetActive(true);
 		
 		SkillAttributePanel.DOFade(0.75f,0.5f);
@@ -165,8 +168,8 @@ public class SkillUI : MonoBehaviour {
 	/// </summary>
 	public void HideAttributePanel()
 	{
-		// The panel is only deactivated after the fade ends; if it is opened again during the
-		// fade, this callback still hides it.
+		// The panel is only deactivated after the fade ends; opening it again during the fade
+		// kills this one first.
 		SkillAttributePanel.DOFade(0f,0.5f).OnComplete(OnCompleteHideAttributePanel);
 		SkillAttributeConect.DOScaleY(0f,0.2f).SetEase(Ease.InBack);
 	}

@@ -27,10 +27,13 @@ public class TipsUI : MonoBehaviour {
         BlackBGImage.DOFade(0.5f, 0.3f).SetEase(Ease.Linear);
         TipsBGPanel.DOScale(Vector2.one, 0.2f).SetEase(Ease.OutBack);
         // Only the large tip hides itself after 1 s. A mini tip stays up until HideTips is called.
-        StartCoroutine(WaitTips(1f));
+        // An earlier tip's pending hide is stopped, so it cannot hide this one.
+        StopCoroutine("WaitTips");
+        StartCoroutine("WaitTips", 1f);
     }
     public void ShowMiniTips(string text)
     {
+        StopCoroutine("WaitTips");
         TipsText.fontSize = 32;
         TipsText.text = text;
         TipsPanel.gameObject.SetActive(true);
@@ -52,6 +55,6 @@ public class TipsUI : MonoBehaviour {
     public void HideTips()
     {
         // A 0 s wait still hides the panel through the same animated path.
-        StartCoroutine(WaitTips(0f));
+        StartCoroutine("WaitTips", 0f);
     }
 }

@@ -4,15 +4,15 @@ using UnityEngine.UI;
 public class TutorialCourierController : MonoBehaviour {
 
 	/// <summary>
-	/// 0 shows the greeting, 1 gives the gold, 2 closes and saves; each content tap moves forward
+	/// 0 shows the greeting, 1 gives the gold and saves, 2 closes; each content tap moves forward
 	/// one step.
 	/// </summary>
 	private int tutorialID = 0;
 
 	void Start () {
 		DateBase.Date date = DateBase.db.SelectKey<DateBase.Date>("dates","tutorial");
-		// The flag is saved only at the last step, so leaving before then replays the tutorial and
-		// can give the 1000 gold again.
+		// The flag is saved with the gold, so leaving after that does not replay the tutorial or
+		// give the 1000 gold again.
 		if(!(bool)date["isGuideCourier"]){
 			MonoSingleton<TutorialManager>.Instance.ShowTutorial();
 			MonoSingleton<TutorialManager>.Instance.SetPos(TutorialManager.Position.Bottom);
@@ -38,6 +38,9 @@ public class TutorialCourierController : MonoBehaviour {
 			MonoSingleton<MoneyManager>.Instance.GoldCalculation(1000);
 			MonoSingleton<MoneyUI>.Instance.RefreshMoney();
 			MonoSingleton<TipsManager>.Instance.ShowBannerTips("获得大学士赠送的1000金币",1);
+			DateBase.Date date = DateBase.db.SelectKey<DateBase.Date>("dates","tutorial");
+			date["isGuideCourier"] = true;
+			DateBase.db.Update<DateBase.Date>("dates",date);
 			MonoSingleton<TutorialManager>.Instance.RefreshText("现在你已经有足够的金币来购买宝驴信使了，<color=magenta>每只信使都有不同的功能</color>,等你以后有钱了可以再来升级你的信使或者解锁更多的信使哦〜");
 			TDGAMission.OnCompleted("指引_赠送购买信使的金币");
 			TDGAMission.OnBegin("指引_获得金币");
@@ -45,9 +48,6 @@ public class TutorialCourierController : MonoBehaviour {
 		case 2:
 			//完成该教程
 			MonoSingleton<TutorialManager>.Instance.DeleteTutorial();
-			DateBase.Date date = DateBase.db.SelectKey<DateBase.Date>("dates","tutorial");
-			date["isGuideCourier"] = true;
-			DateBase.db.Update<DateBase.Date>("dates",date);
 			TDGAMission.OnCompleted("指引_获得金币");
 			break;
 		default:

@@ -27,8 +27,8 @@ public class TutorialMainController : MonoBehaviour {
 
     }
     void ShowTutorial() {
-        // Step 1 does not change tutorialID, so tapping the text there only re-runs step 1; only
-        // the highlighted button moves on to step 2.
+        // Steps 1 and 3 set tutorialID to -1, so taps on the text do nothing there; only the
+        // highlighted button moves on.
         switch (tutorialID)
         {
             case 0:
@@ -43,8 +43,7 @@ public class TutorialMainController : MonoBehaviour {
                 // TDGAMission
                 TDGAMission.OnCompleted("指引_开始");
                 TDGAMission.OnBegin("指引_点击出征");
-                // Each re-run of step 1 adds another listener to this button, so one click can run
-                // step 2 more than once.
+                tutorialID = -1;
                 DanRenMode.GetComponent<Button>().onClick.AddListener(()=> {
                     tutorialID = 2;
                     ShowTutorial();
@@ -63,8 +62,7 @@ public class TutorialMainController : MonoBehaviour {
                 TDGAMission.OnBegin("指引_显示半人马");
                 break;
             case 3:
-                // Step 3 leaves tutorialID at 3, so later taps on the text re-run this step and
-                // add more start-button listeners.
+                tutorialID = -1;
                 TutorialManager.Instance.SetParentAndSibling(StartGame, 0.4f);
                 TutorialManager.Instance.SetPos(TutorialManager.Position.Top);
                 TutorialManager.Instance.RefreshText("那就让我们点击<color=magenta>开始游戏</color>来见识见识他的威力吧！");

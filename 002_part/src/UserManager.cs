@@ -138,6 +138,8 @@ public class UserManager : MonoSingleton<UserManager>
 			{
 				if (t.IsFaulted || t.IsCanceled) {
 					Debug.Log ("注册失败!");
+					// The panel was hidden on submit: it opens again so the player can retry.
+					Loom.QueueOnMainThread(ShowRegisterPanel);
 					return;
 				} else {
 					Debug.Log ("注册成功!");

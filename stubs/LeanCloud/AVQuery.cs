@@ -54,6 +54,11 @@ namespace LeanCloud
             });
         }
 
+        public Task<int> CountAsync()
+        {
+            return AVServer.Request(() => AVServer.Table(className).Count(r => filters.All(f => f(r))));
+        }
+
         static bool Has(AVServer.Record r, string key) => key == "objectId" || key == "createdAt" || key == "updatedAt" || r.Fields.ContainsKey(key);
 
         static object Value(AVServer.Record r, string key)
