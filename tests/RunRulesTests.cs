@@ -67,7 +67,7 @@ namespace Tests
             Assert.Equal(0, Run.Count("effect_monster_found(Clone)"));
             w.Run("wait 0.3");
             Assert.False(Run.Hero.IsYinShen);
-            Assert.Equal(Animator.StringToHash("found"), near.GetComponentInChildren<Animator>().GetCurrentAnimatorStateInfo(0).shortNameHash);
+            Assert.Equal(Animator.StringToHash("found"), Run.State(near));
             Run.Touch(hero, Run.Spawn(w, "monster_yezhu02", 0.5f));
             Assert.Equal("2", Run.Text(w, "LifeText"));
         }

@@ -53,6 +53,8 @@ namespace Tests
             Host.Frame();
         }
 
+        public static int State(GameObject monster) => monster.GetComponentInChildren<Animator>().GetCurrentAnimatorStateInfo(0).shortNameHash;
+
         public static int Count(string name) => Player.Commands.All().Count(g => g.name == name && g.activeInHierarchy);
     }
 
@@ -185,14 +187,12 @@ namespace Tests
             Assert.True(Run.Hero.IsYinShen);
         }
 
-        static int State(GameObject monster) => monster.GetComponentInChildren<Animator>().GetCurrentAnimatorStateInfo(0).shortNameHash;
-
         [Fact]
         public void J28_Monsters_sleep_or_patrol_find_chase_attack_by_type_shoot_and_die_with_counts_and_runes()
         {
             using var w = Run.Start();
             GameObject sleeper = Run.Spawn(w, "monster_yezhu01", 9, 0, 4), walker = Run.Spawn(w, "monster_yezhu02", 40);
-            Assert.Equal(Animator.StringToHash("stun"), State(sleeper));
+            Assert.Equal(Animator.StringToHash("stun"), Run.State(sleeper));
             Assert.Equal(1, Run.Count("effect_monster_sleep(Clone)"));
             Assert.Equal(Quaternion.Euler(0, 180, 0), walker.transform.rotation);
             float walkerX = walker.transform.position.x;
@@ -208,8 +208,8 @@ namespace Tests
             Assert.True(Vector2.Distance(chaser.transform.position, hero.position) < 1f);
             Assert.True(rhino.transform.position.x < rhinoX - 1);
             Assert.True(thief.transform.position.x > thiefX + 1);
-            Assert.Equal(Animator.StringToHash("attack"), State(pumpkin));
-            Assert.Equal(Animator.StringToHash("stun"), State(sleeper));
+            Assert.Equal(Animator.StringToHash("attack"), Run.State(pumpkin));
+            Assert.Equal(Animator.StringToHash("stun"), Run.State(sleeper));
             // The pumpkin's throw is an event of its attack animation.
             w.Run("send monster_nanguatou01(Clone)/model nanGuaTouAttack");
             GameObject shot = w.Find("monster_nanguatouSkill(Clone)");

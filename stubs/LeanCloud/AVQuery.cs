@@ -46,7 +46,7 @@ namespace LeanCloud
         {
             return AVServer.Request(() =>
             {
-                IEnumerable<AVServer.Record> rows = AVServer.Table(className).Where(r => filters.All(f => f(r)));
+                IEnumerable<AVServer.Record> rows = Matching();
                 if (orderKey != null)
                     rows = descending ? rows.OrderByDescending(r => Value(r, orderKey), Comparer<object>.Create(Compare))
                                       : rows.OrderBy(r => Value(r, orderKey), Comparer<object>.Create(Compare));
@@ -56,8 +56,11 @@ namespace LeanCloud
 
         public Task<int> CountAsync()
         {
-            return AVServer.Request(() => AVServer.Table(className).Count(r => filters.All(f => f(r))));
+            return AVServer.Request(() => Matching().Count());
         }
+
+        // Callers hold AVServer.Gate (inside a request).
+        IEnumerable<AVServer.Record> Matching() => AVServer.Table(className).Where(r => filters.All(f => f(r)));
 
         static bool Has(AVServer.Record r, string key) => key == "objectId" || key == "createdAt" || key == "updatedAt" || r.Fields.ContainsKey(key);
 
