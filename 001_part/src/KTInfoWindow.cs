@@ -10,15 +10,15 @@ public class KTInfoWindow : MonoBehaviour {
 	/// Read in Start, where the engine allows it, so the window size follows the screen size at that
 	/// time and does not change if the screen is resized later.
 	/// </summary>
-	private static float with;
+	private static float width;
 	private static float height;
 
 	private static string s_info = "The info display here!";
 
 	void Start () {
-		with = Screen.width * 4 / 5;
+		width = Screen.width * 4 / 5;
 		height = Screen.height / 4;
-		winRect = new Rect(40,40,with,height);
+		winRect = new Rect(40,40,width,height);
 	}
 	
 	// Update is called once per frame
@@ -28,8 +28,8 @@ public class KTInfoWindow : MonoBehaviour {
         winRect = GUI.Window (0, winRect, DoMyWindow, "Info");
     }
 	void DoMyWindow(int windowID) {
-        GUI.DragWindow (new Rect(0,20,with,height));
-    	GUI.TextArea(new Rect (0,40,with, height), s_info); 
+        GUI.DragWindow (new Rect(0,20,width,height));
+    	GUI.TextArea(new Rect (0,40,width, height), s_info); 
     }
 
 	public static void Info(string info) {
