@@ -74,7 +74,7 @@ public class HeroUI : MonoBehaviour
         SpeedToogle.onValueChanged.AddListener(OnChangedSpeedToggle);
         SkillSpeedToggle.onValueChanged.AddListener(OnChangedSkillSpeedToggle);
         SkillTimeToggle.onValueChanged.AddListener(OnChangedSkillTimeToggle);
-        SkillCDToggle.onValueChanged.AddListener(OnChangedLSkillCDToggle);
+        SkillCDToggle.onValueChanged.AddListener(OnChangedSkillCDToggle);
 
         InitHero();
 
@@ -166,8 +166,6 @@ public class HeroUI : MonoBehaviour
     /// </summary>
     private void ShowHeroState()
     {
-        bool tempTrue = true;
-
         // Each call reads the row fresh from the database, so the screen reflects what BuyHero and
         // AttributeUpGrade have just written.
         var _dates = DateBase.db.SelectKey<DateBase.Date>("dates", "hero_" + heroName);
@@ -186,7 +184,7 @@ public class HeroUI : MonoBehaviour
             StartFightBtn.gameObject.SetActive(false);
             SetupSKillBtn.gameObject.SetActive(false);
         }
-        else if (isHave == tempTrue) // 已购买
+        else if (isHave == true) // 已购买
         {
             CostTypeImage.gameObject.SetActive(false);
             BuyHeroBtn.gameObject.SetActive(false);
@@ -196,8 +194,8 @@ public class HeroUI : MonoBehaviour
         }
 
         // This reapplies the current attribute to the newly shown hero. On the first call
-        // attributeName is still null; ContainsKey on a null key may throw, depending on the row
-        // type. Otherwise a hero lacking the attribute falls back to "life".
+        // attributeName is still null, so the key looked up is just "_IsEnable" and the attribute
+        // falls back to "life", as it does for a hero lacking the attribute.
         ChooseAttribute(attributeName);
     }
 
@@ -320,7 +318,7 @@ public class HeroUI : MonoBehaviour
         }
     }
 
-    private void OnChangedLSkillCDToggle(bool check)
+    private void OnChangedSkillCDToggle(bool check)
     {
         if (check)
         {
@@ -699,8 +697,7 @@ public class HeroUI : MonoBehaviour
                 {
                     // The skill speed value must be stored as a float, or the cast throws. It is
                     // shown as a percent, as the current value is, so 0.25 displays as "25%".
-                    var tempNextSkillSpeed = (float)_dates["skillSpeed_" + nextLevel] * 100;
-                    SkillSpeedNextText.text = tempNextSkillSpeed.ToString() + "%";
+                    SkillSpeedNextText.text = (float)_dates["skillSpeed_" + nextLevel] * 100 + "%";
                 }
                 else
                 {

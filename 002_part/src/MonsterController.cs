@@ -40,7 +40,7 @@ public class MonsterController : MonoBehaviour
     private GameObject effect_monster_found;
 
     private GameObject effect_monster_sleep;
-    private GameObject effectObj_monster_sellp;
+    private GameObject effectObj_monster_sleep;
     private GameObject effect_other_rune;
     private GameObject vfxWarning;
     private GameObject effect_monsterDead;
@@ -103,16 +103,15 @@ public class MonsterController : MonoBehaviour
     {
         // One in ten monsters starts asleep; a sleeping monster never reaches the detection check
         // in Update.
-        int i = UnityEngine.Random.Range(0, 10);
-        if (i == 0)
+        if (UnityEngine.Random.Range(0, 10) == 0)
         {
             monsterAnimator.Play(stunHash);
             isSleepState = true;
 
             // The sleep effect is parented to v_found so it moves with the monster, and
             // MonsterFound destroys it.
-            effectObj_monster_sellp = UnityEngine.Object.Instantiate(effect_monster_sleep, v_found.position, Quaternion.Euler(new Vector3(270f, 0f, 0f))) as GameObject;
-            effectObj_monster_sellp.transform.parent = v_found;
+            effectObj_monster_sleep = UnityEngine.Object.Instantiate(effect_monster_sleep, v_found.position, Quaternion.Euler(new Vector3(270f, 0f, 0f))) as GameObject;
+            effectObj_monster_sleep.transform.parent = v_found;
         }
         else
         {
@@ -324,7 +323,7 @@ public class MonsterController : MonoBehaviour
     IEnumerator MonsterFound()
     {
         speedTemp = 0f;
-        // walkSpeed is set to 0 for good; no shown code restores it.
+        // walkSpeed is set to 0 for good; nothing in this class restores it.
         walkSpeed = 0f;
         float _time = 1f;
         monsterAnimator.Play(foundHash);
@@ -342,7 +341,7 @@ public class MonsterController : MonoBehaviour
         }
 
         // Destroying null is harmless here when the monster never slept.
-        Destroy(effectObj_monster_sellp);
+        Destroy(effectObj_monster_sleep);
         yield return new WaitForSeconds(_time);
         monsterAnimator.Play(runHash);
         
@@ -457,7 +456,7 @@ public class MonsterController : MonoBehaviour
         }
         if (!isAttackState)
         {
-            if (speedTemp < 8f)
+            if (speedTemp < speedMaximum)
             {
                 speedTemp += Time.deltaTime * speedAdd;
             }
