@@ -143,10 +143,10 @@ public class LevelEndlessUI : MonoBehaviour
         DateBase.Date theData = DateBase.db.SelectKey<DateBase.Date>("dates", currectKey);
         for (int i = 1; i <= 3; i++)
         {
-            string heroName = theData["skillSlot" + i].ToString();
-            if (heroName != "empty")
+            string skillName = theData["skillSlot" + i].ToString();
+            if (skillName != "empty")
             {
-                skillList.Add(heroName);
+                skillList.Add(skillName);
             }
         }
 

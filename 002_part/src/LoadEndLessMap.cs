@@ -50,7 +50,7 @@ public class LoadEndLessMap : MonoBehaviour {
     public float mountainMinSize;                                                                   //山的体积最小
     public float mountainMaxSize;                                                                   //山的体积最大
     private float mountainSize;                                                                     //山的体积
-    private Vector3 moumtainScale;                                                                  //山的缩放
+    private Vector3 mountainScale;                                                                  //山的缩放
     private Queue<Transform> mountainQueue;                                                         //山的队列
     private Transform lastMountain01;                                                               //上一次的山
     private Vector3 nextMountainPos;                                                                //下次创建的山的位置
@@ -189,7 +189,7 @@ public class LoadEndLessMap : MonoBehaviour {
         //初始化山的体积（大小为Random.rang随机范围）
         mountainSize = Random.Range(mountainMinSize, mountainMaxSize);
         //山的缩放 = 统一的体积
-        moumtainScale = new Vector3(mountainSize, mountainSize, mountainSize);
+        mountainScale = new Vector3(mountainSize, mountainSize, mountainSize);
 
         // Four mountains are placed up front, starting from x = -200, so that scenery already
         // fills the view behind and ahead of the spawn.
@@ -210,7 +210,7 @@ public class LoadEndLessMap : MonoBehaviour {
             //山级 = 山父级
             lastMountain01.parent = MapParent;
             //下个山的缩放 = 初始化过的总体积（长宽高）
-            lastMountain01.localScale = moumtainScale;
+            lastMountain01.localScale = mountainScale;
             //上个山的层级 = 100 - 上个山的z（坐标）* 10
             lastMountain01.GetComponentInChildren<SpriteRenderer>().sortingOrder = (int)(100 - lastMountain01.localPosition.z * 10);
 
@@ -228,7 +228,7 @@ public class LoadEndLessMap : MonoBehaviour {
         //初始化云的体积（大小为Random.rang随机范围）
         cloudSize = Random.Range(cloudMinSize, cloudMaxSize);
         //云的缩放 = 统一的体积
-        moumtainScale = new Vector3(cloudSize, cloudSize, cloudSize);
+        cloudScale = new Vector3(cloudSize, cloudSize, cloudSize);
 
         for (int i = 1; i < 5; i++)
         {
@@ -247,7 +247,7 @@ public class LoadEndLessMap : MonoBehaviour {
             //云级 = 云父级
             lastCloud01.parent = MapParent;
             //下个云的缩放 = 初始化过的总体积（长宽高）
-            lastCloud01.localScale = moumtainScale;
+            lastCloud01.localScale = cloudScale;
             //上个云的层级 = 100 - 上个云的z（坐标）* 10
             lastCloud01.GetComponentInChildren<SpriteRenderer>().sortingOrder = (int)(100 - lastCloud01.localPosition.z * 10);
 
@@ -284,7 +284,7 @@ public class LoadEndLessMap : MonoBehaviour {
             if (centaurWarrunnerScore > 0)
             {
                 //生成分数答板 = Instantiate预设的分数板（分数板坐标）
-                GameObject centaurWarrunner_boardScore = Instantiate(BoardScore, new Vector3(centaurWarrunnerScore, 0, 0), Quaternion.identity) as GameObject;
+                GameObject centaurWarrunner_boardScore = Instantiate(BoardScore, new Vector3(centaurWarrunnerScore, 0, 0), Quaternion.identity);
                 //将分数板上的头像设为该英雄的头像
                 centaurWarrunner_boardScore.transform.Find("headIcon").GetComponent<SpriteRenderer>().sprite = Golbal.GetSprite("ui/hero/centaurWarrunner");
             }
@@ -297,7 +297,7 @@ public class LoadEndLessMap : MonoBehaviour {
 
             if (juggernautScore > 0)
             {
-                GameObject juggernaut_boardScore = Instantiate(BoardScore, new Vector3(juggernautScore, 0, 0), Quaternion.identity) as GameObject;
+                GameObject juggernaut_boardScore = Instantiate(BoardScore, new Vector3(juggernautScore, 0, 0), Quaternion.identity);
                 juggernaut_boardScore.transform.Find("headIcon").GetComponent<SpriteRenderer>().sprite = Golbal.GetSprite("ui/hero/juggernaut");
             }
         }
@@ -309,7 +309,7 @@ public class LoadEndLessMap : MonoBehaviour {
 
             if (omniKnightScore > 0)
             {
-                GameObject omniKnight_boardScore = Instantiate(BoardScore, new Vector3(omniKnightScore, 0, 0), Quaternion.identity) as GameObject;
+                GameObject omniKnight_boardScore = Instantiate(BoardScore, new Vector3(omniKnightScore, 0, 0), Quaternion.identity);
                 omniKnight_boardScore.transform.Find("headIcon").GetComponent<SpriteRenderer>().sprite = Golbal.GetSprite("ui/hero/omniKnight");
             }
         }
@@ -366,7 +366,7 @@ public class LoadEndLessMap : MonoBehaviour {
         // Mountains and clouds are kept about 200 units on both sides of the hero.
         if (mountainQueue.Peek().localPosition.x + 200 < heroTransform.position.x)
         {
-            DestroyMounatin();
+            DestroyMountain();
         }
         #endregion
 
@@ -516,13 +516,13 @@ public class LoadEndLessMap : MonoBehaviour {
         if (UnityEngine.Random.Range(0, monsterProbability) == 0)
         {
             //1个或2个怪
-            int monsterStart = UnityEngine.Random.Range(1, 3);
-            for (int i = 1; i <= monsterStart; i++)
+            int monsterCount = UnityEngine.Random.Range(1, 3);
+            for (int i = 1; i <= monsterCount; i++)
             {
                 //在新地板上随机生成x-8到x-4米处(由于地板是从左往右刷新,x在右侧一直增加),y须要更高才能在地面
                 nextPos_monster = new Vector3(UnityEngine.Random.Range(nextPosition.x - 8, nextPosition.x - 4), UnityEngine.Random.Range(3f, 4f), 0);
                 //随机刷出一种级别的怪
-                lastMonster01 = (Transform)Instantiate(monsters[Random.Range(0, monsterLevelProbability)], nextPos_monster, Quaternion.Euler(0, 0, 0));
+                lastMonster01 = Instantiate(monsters[Random.Range(0, monsterLevelProbability)], nextPos_monster, Quaternion.Euler(0, 0, 0));
                 //怪物的父类是地图
                 lastMonster01.parent = MapParent;
             }
@@ -537,7 +537,7 @@ public class LoadEndLessMap : MonoBehaviour {
         mountainSize = UnityEngine.Random.Range(mountainMinSize, mountainMaxSize);
         // Only x scales randomly here. y and z are fixed at mountainMinSize, unlike the uniform
         // scale used in Init.
-        moumtainScale = new Vector3(mountainSize, mountainMinSize, mountainMinSize);
+        mountainScale = new Vector3(mountainSize, mountainMinSize, mountainMinSize);
 
         //1/30的概率额外拉开100-200的间距
         if (UnityEngine.Random.Range(0, 30) == 0)
@@ -552,7 +552,7 @@ public class LoadEndLessMap : MonoBehaviour {
 
         lastMountain01.localPosition = nextMountainPos;
         lastMountain01.parent = MapParent;
-        lastMountain01.localScale = moumtainScale;
+        lastMountain01.localScale = mountainScale;
         // This uses a base of 1000, while Init uses 100. As a result, mountains spawned later
         // always sort above the initial four.
         lastMountain01.GetComponentInChildren<SpriteRenderer>().sortingOrder = (int)(1000 - lastMountain01.localPosition.z * 10);
@@ -564,7 +564,7 @@ public class LoadEndLessMap : MonoBehaviour {
     private void GeneraterCloud()
     {
         cloudSize = UnityEngine.Random.Range(cloudMinSize, cloudMaxSize);
-        moumtainScale = new Vector3(cloudSize, cloudMinSize, cloudMinSize);
+        cloudScale = new Vector3(cloudSize, cloudMinSize, cloudMinSize);
 
         lastCloud01 = Instantiate(cloud[UnityEngine.Random.Range(0, cloud.Length)]);
 
@@ -574,7 +574,7 @@ public class LoadEndLessMap : MonoBehaviour {
 
         lastCloud01.localPosition = nextCloudPos;
         lastCloud01.parent = MapParent;
-        lastCloud01.localScale = moumtainScale;
+        lastCloud01.localScale = cloudScale;
         lastCloud01.GetComponentInChildren<SpriteRenderer>().sortingOrder = (int)(1000 - lastCloud01.localPosition.z * 10);
 
         cloudQueue.Enqueue(lastCloud01);
@@ -588,7 +588,7 @@ public class LoadEndLessMap : MonoBehaviour {
     }
 
     //销毁旧山
-    private void DestroyMounatin()
+    private void DestroyMountain()
     {
         Destroy(mountainQueue.Dequeue().gameObject);
     }
