@@ -41,14 +41,14 @@ public class MoneyManager : MonoSingleton<MoneyManager>
         get
         {
             DateBase.Date date = DateBase.db.SelectKey<DateBase.Date>("dates", "common");
-            int _valueGold = (int)date["gem"];
-            if (_valueGold > 100000000)
+            int _valueGem = (int)date["gem"];
+            if (_valueGem > 100000000)
             {
                 return 100000000;
             }
             else
             {
-                return _valueGold;
+                return _valueGem;
             }
         }
         set

@@ -29,7 +29,7 @@ public class MonsterAnimationEvent : MonoBehaviour
         // treated as facing right.
         if (monsterTrans.rotation == Quaternion.Euler(0, 0, 0))
         {
-            Transform t = GameObject.Instantiate(DamageBodyLeft, damageStartPos.position, Quaternion.identity) as Transform;
+            Transform t = GameObject.Instantiate(DamageBodyLeft, damageStartPos.position, Quaternion.identity);
             // Integer Random.Range with reversed bounds still picks between them, giving -600 to
             // -301 here.
             t.GetComponent<Rigidbody2D>().AddForce(new Vector2(Random.Range(-300, -600), 100));
@@ -37,7 +37,7 @@ public class MonsterAnimationEvent : MonoBehaviour
         }
         else
         {
-            Transform t = GameObject.Instantiate(DamageBodyRight, damageStartPos.position, Quaternion.identity) as Transform;
+            Transform t = GameObject.Instantiate(DamageBodyRight, damageStartPos.position, Quaternion.identity);
             t.GetComponent<Rigidbody2D>().AddForce(new Vector2(Random.Range(300, 600), 100));
             Destroy(t.gameObject, 5);
         }
@@ -49,14 +49,14 @@ public class MonsterAnimationEvent : MonoBehaviour
         // side is chosen.
         if (monsterTrans.localRotation == Quaternion.Euler(0, 0, 0))
         {
-            Transform t = GameObject.Instantiate(DamageBodyLeft, damageStartPos.position, Quaternion.identity) as Transform;
+            Transform t = GameObject.Instantiate(DamageBodyLeft, damageStartPos.position, Quaternion.identity);
             t.GetComponent<Rigidbody2D>().AddForce(new Vector2(Random.Range(-400, -1000), Random.Range(200, 300)));
             t.GetComponent<Rigidbody2D>().AddTorque(Random.Range(-200, 200));
             Destroy(t.gameObject, 5);
         }
         else
         {
-            Transform t = GameObject.Instantiate(DamageBodyRight, damageStartPos.position, Quaternion.identity) as Transform;
+            Transform t = GameObject.Instantiate(DamageBodyRight, damageStartPos.position, Quaternion.identity);
             t.GetComponent<Rigidbody2D>().AddForce(new Vector2(Random.Range(400, 1000), Random.Range(200, 300)));
             t.GetComponent<Rigidbody2D>().AddTorque(Random.Range(-200, 200));
             Destroy(t.gameObject, 5);
@@ -67,7 +67,7 @@ public class MonsterAnimationEvent : MonoBehaviour
     void nanGuaTouAttack()
     {
         // Always spawns the left prefab; only the force direction changes with facing.
-        Transform t = GameObject.Instantiate(DamageBodyLeft, damageStartPos.position, Quaternion.identity) as Transform;
+        Transform t = GameObject.Instantiate(DamageBodyLeft, damageStartPos.position, Quaternion.identity);
         if (monsterTrans.rotation == Quaternion.Euler(0, 0, 0))
         {
             t.GetComponent<Rigidbody2D>().AddForce(new Vector2(Random.Range(-400, -1000), Random.Range(300, 400)));
@@ -82,12 +82,12 @@ public class MonsterAnimationEvent : MonoBehaviour
 
     void ShuYaoAttack()
     {
-        GameObject effect = GameObject.Instantiate(monsterTrans.GetComponentInChildren<MonsterController>().effect_monster_shuyao, damageStartPos.position,Quaternion.Euler(-90,0,0)) as GameObject;
+        GameObject.Instantiate(monsterTrans.GetComponentInChildren<MonsterController>().effect_monster_shuyao, damageStartPos.position,Quaternion.Euler(-90,0,0));
     }
 
     void XiaoSiQiAttack()
     {
-        Transform t = GameObject.Instantiate(DamageBodyLeft, damageStartPos.position, Quaternion.identity) as Transform;
+        Transform t = GameObject.Instantiate(DamageBodyLeft, damageStartPos.position, Quaternion.identity);
         if (monsterTrans.rotation == Quaternion.Euler(0, 0, 0))
         {
             // Moved by tween rather than physics; destroyed after 2 s, before the 4 s move

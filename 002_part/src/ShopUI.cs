@@ -59,7 +59,7 @@ public class ShopUI : MonoBehaviour {
             MoneyManager.Instance.GemCalculation(-gemValue);
             MoneyManager.Instance.GoldCalculation(gemValue * 500);
 
-            TDGAItem.OnPurchase("兑换金币", gemValue * 500,0.0020000000949949026f);
+            TDGAItem.OnPurchase("兑换金币", gemValue * 500,0.002f);
             Analytics.CustomEvent("money", new System.Collections.Generic.Dictionary<string, object>
         {
             { "gold_get", gemValue * 500 },

@@ -28,7 +28,7 @@ public class SignInUI : MonoBehaviour {
 
 	public void InitSignInPanel() {
 		if (Application.internetReachability != NetworkReachability.NotReachable) {
-			RestOnDay ();
+			ResetOnDay ();
 			InitNetWork ();
 		} else {
 			MonoSingleton<TipsManager>.Instance.ShowBannerTips ("网络不可用!",-1);
@@ -49,7 +49,7 @@ public class SignInUI : MonoBehaviour {
 	/// <summary>
 	/// After a full seven-day cycle the counter returns to 0 so the calendar starts again.
 	/// </summary>
-	void RestOnDay () {
+	void ResetOnDay () {
 		DateBase.Date _dates= DateBase.db.SelectKey<DateBase.Date>("dates","signIn");
 		int onDay = (int)_dates["onDay"];
 		if (onDay >= 7) {
