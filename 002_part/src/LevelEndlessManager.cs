@@ -470,8 +470,7 @@ public class LevelEndlessManager : MonoSingleton<LevelEndlessManager>
                     + oParam.leaderboardId + "   Score:" + oParam.score + "   ScoreTag:" + oParam.scoreTag);
                 break;
             case KTPlayLeaderboard.KTLeaderboardCallbackParams.KTLeaderboardEvent.KTPlayLeaderboardEventFailure:
-                KTError theError = oParam.playError;
-                Debug.Log(theError);
+                Debug.Log(oParam.playError);
                 break;
         }
     }

@@ -193,7 +193,7 @@ public class LotteryUI : MonoBehaviour
     {
         yield return new WaitForSeconds(0.3f);
         effect_treasure.Stop();
-        GameObject effectObj = Object.Instantiate(effect_treasureOpen) as GameObject;
+        GameObject effectObj = Object.Instantiate(effect_treasureOpen);
         RewardObj.gameObject.SetActive(true);
         InitRewardImageArry();
         // Walks every slot so that slots beyond the draw count stay hidden after

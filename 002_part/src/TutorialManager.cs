@@ -146,37 +146,37 @@ public class TutorialManager : MonoSingleton<TutorialManager>
         AudioController.Play("pageTurn");
     }
     /// <summary>设置父物体和siblingIndex</summary>
-    public void SetParentAndSibling(Transform i, float time = 0)
+    public void SetParentAndSibling(Transform target, float time = 0)
     {
         // Only the first call for a target records where it came from, so lifting it twice still
         // restores its true home.
-        if (IsGetParentAndSibling(i)) {
+        if (IsGetParentAndSibling(target)) {
             Originals.Add(new Original
             {
-                OriginalTrans = i,
-                OriginalParent = i.parent,
-                OriginalOrder = i.GetSiblingIndex()
+                OriginalTrans = target,
+                OriginalParent = target.parent,
+                OriginalOrder = target.GetSiblingIndex()
             });
         }
-        StartCoroutine(WaitSetParentAndSibling(i, time));
+        StartCoroutine(WaitSetParentAndSibling(target, time));
     }
 
     /// <summary>设置父物体和siblingIndex</summary>
-    IEnumerator WaitSetParentAndSibling(Transform i, float time)
+    IEnumerator WaitSetParentAndSibling(Transform target, float time)
     {
         // The delay lets the overlay or layout settle first; with time 0 the reparent still waits
         // for the next frame.
         yield return new WaitForSeconds(time);
         // Index 0 puts the target first under the mask, drawn before the mask's other children.
-        i.SetParent(Mask.transform);
-        i.SetSiblingIndex(0);
+        target.SetParent(Mask.transform);
+        target.SetSiblingIndex(0);
     }
 
     /// <summary>验证之前是否设置过父物体和siblingIndex</summary>
-    bool IsGetParentAndSibling(Transform i) {
+    bool IsGetParentAndSibling(Transform target) {
         foreach (var item in Originals)
         {
-            if (item.OriginalTrans == i) {
+            if (item.OriginalTrans == target) {
                 return false;
             }
         }
@@ -184,16 +184,16 @@ public class TutorialManager : MonoSingleton<TutorialManager>
     }
 
     /// <summary>重置父物体和siblingIndex</summary>
-    public void ResetParentAndSibling(Transform i)
+    public void ResetParentAndSibling(Transform target)
     {
         // Does nothing if the target was never lifted; the entry stays in the list after the
         // reset.
         foreach (var item in Originals)
         {
-            if (item.OriginalTrans == i)
+            if (item.OriginalTrans == target)
             {
-                i.SetParent(item.OriginalParent);
-                i.SetSiblingIndex(item.OriginalOrder);
+                target.SetParent(item.OriginalParent);
+                target.SetSiblingIndex(item.OriginalOrder);
             }
         }
     }

@@ -88,8 +88,7 @@ public class YiJieSDKManager : MonoSingleton<YiJieSDKManager>
         {
             using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
-                int value = isMusicEnabled(jo.GetRawObject());
-                date["music"] = value;
+                date["music"] = isMusicEnabled(jo.GetRawObject());
                 DateBase.db.Update<DateBase.Date>("dates", date);
             }
         }
