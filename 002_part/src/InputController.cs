@@ -16,7 +16,7 @@ public class InputController : MonoBehaviour, IPointerDownHandler {
 	
 	}
 
-    public void OnPointerDown(PointerEventData eventDate)
+    public void OnPointerDown(PointerEventData eventData)
     {
         // The flag is saved immediately, so the tutorial shows only once, even if the player never
         // closes it.

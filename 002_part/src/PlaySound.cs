@@ -18,7 +18,7 @@ public class PlaySound : MonoBehaviour,IPointerClickHandler
     /// <summary>
     /// Fires only when the scene has an EventSystem.
     /// </summary>
-    public void OnPointerClick(PointerEventData enevtDate)
+    public void OnPointerClick(PointerEventData eventData)
     {
         if (type == Type.click)
             AudioController.Play(audioName);

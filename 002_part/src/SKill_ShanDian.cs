@@ -21,9 +21,9 @@ public class SKill_ShanDian : MonoBehaviour {
 		}
 	}
 
-	IEnumerator ShanDian(Transform i)
+	IEnumerator ShanDian(Transform target)
 	{
-		Instantiate(effect_skill_shandian02, i.position, Quaternion.identity);
+		Instantiate(effect_skill_shandian02, target.position, Quaternion.identity);
 		// Waits one frame and then the coroutine ends; spawning happens before the wait.
 		yield return new WaitForSeconds(0);
 	}

@@ -21,8 +21,7 @@ public class StartScreen : MonoBehaviour {
         // StoryUI.LoadMain sets this flag, so the intro story plays only until it has finished
         // once.
         DateBase.Date date = DateBase.db.SelectKey<DateBase.Date>("dates", "story");
-        bool play = (bool)date["isPlay"];
-        if (play) {
+        if ((bool)date["isPlay"]) {
             Golbal.LoadScene("main");
         } else {
             FindObjectOfType<StoryUI>().OpenStoryPanel();

@@ -22,8 +22,7 @@ public class StartUp : MonoBehaviour {
         TalkingDataGA.OnStart("YOUR_TALKINGDATA_APP_ID", Golbal.theReleaseChannel.ToString());
 
         // The account ID is the device ID, so each device counts as one anonymous player.
-        TDGAAccount account = TDGAAccount.SetAccount(TalkingDataGA.GetDeviceId());
-        account.SetAccountType(AccountType.ANONYMOUS);
+        TDGAAccount.SetAccount(TalkingDataGA.GetDeviceId()).SetAccountType(AccountType.ANONYMOUS);
 
         string eventName = "game";
         Dictionary<string, object> eventData = new Dictionary<string, object>();
