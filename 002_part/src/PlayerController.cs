@@ -230,7 +230,7 @@ public class PlayerController : MonoBehaviour
         {
             case "monster":
             case "neutral":
-                Camera.main.DOShakeRotation(0.2f, 1.5f, 10, 90).OnComplete(RestCamera);
+                Camera.main.DOShakeRotation(0.2f, 1.5f, 10, 90).OnComplete(ResetCamera);
                 monster_v_head = col.transform.FindChild("v_check");
                 // This counts as a stomp only if the hero's ground marker is at or above the
                 // monster's v_check marker. The stomp bounces the hero, sets the jump count to 1
@@ -286,7 +286,7 @@ public class PlayerController : MonoBehaviour
                 switch (col.gameObject.name)
                 {
                     case "trap_Bomb(Clone)":
-                        Camera.main.DOShakeRotation(1f, 4, 20, 90).OnComplete(RestCamera);
+                        Camera.main.DOShakeRotation(1f, 4, 20, 90).OnComplete(ResetCamera);
                         Instantiate(effect_skill_zhadan02, col.transform.position, Quaternion.Euler(0, 0, 0));
                         Destroy(col.gameObject);
                         Health(-1);
@@ -717,10 +717,10 @@ public class PlayerController : MonoBehaviour
 
                 StopCoroutine("WaitJuggernaut");
                 StartCoroutine("WaitJuggernaut", mHeroSkillTime);
-                Camera.main.DOShakeRotation(0.5f, 3, 100, 90).OnComplete(RestCamera);
+                Camera.main.DOShakeRotation(0.5f, 3, 100, 90).OnComplete(ResetCamera);
                 break;
             case "centaurWarrunner":
-                Camera.main.DOShakeRotation(1f, 1, 10, 90).OnComplete(RestCamera);
+                Camera.main.DOShakeRotation(1f, 1, 10, 90).OnComplete(ResetCamera);
                 MonoSingleton<LevelEndlessManager>.Instance.theLevelEndLessUI.SkillHeroCD(mHeroSkillCD);
                 // Multiplies the current speed; Update clamps the result to mHeroSpeedMax (50) on
                 // the next frame. Example: speed 10 and multiplier 3 give 30.
@@ -770,7 +770,7 @@ public class PlayerController : MonoBehaviour
                 break;
             case "shanxian":
                 Golbal.UseSkillShanXian++;
-                Camera.main.DOShakeRotation(1f, 3, 20, 90).OnComplete(RestCamera);
+                Camera.main.DOShakeRotation(1f, 3, 20, 90).OnComplete(ResetCamera);
                 DateBase.Date _shanxian = DateBase.db.SelectKey<DateBase.Date>("dates", "skill_shanxian");
                 string _shanxian_Level = _shanxian["rank"].ToString();
                 int _value0_shanxian = (int)_shanxian["value0_" + _shanxian_Level];
@@ -867,7 +867,7 @@ public class PlayerController : MonoBehaviour
             case "shandian":
                 Golbal.UseSkillShanDian++;
                 Instantiate(effect_skill_shandian01, hero_v_hit.position, Quaternion.identity);
-                Camera.main.DOShakeRotation(0.3f, 3, 80, 90).OnComplete(RestCamera);
+                Camera.main.DOShakeRotation(0.3f, 3, 80, 90).OnComplete(ResetCamera);
                 break;
             case "yinshen":
                 Golbal.UseSkillYinShen++;
@@ -906,7 +906,7 @@ public class PlayerController : MonoBehaviour
     IEnumerator WaitJuggernaut(float time)
     {
         isInSkill = true;
-        mHeroSpeed = 50;
+        mHeroSpeed = mHeroSpeedMax;
         heroAnimator.Play(skillHash);
         yield return new WaitForSeconds(time);
         heroAnimator.Play(runHash);
@@ -969,7 +969,7 @@ public class PlayerController : MonoBehaviour
     {
         DateBase.Date _skill = DateBase.db.SelectKey<DateBase.Date>("dates", "skill_dapao");
         string _rank = _skill["rank"].ToString();
-        int _forece = (int)_skill["value0_" + _rank];
+        int _force = (int)_skill["value0_" + _rank];
 
         // Tightens camera follow during the cannon launch and restores it after 20 seconds; a
         // recast stops the coroutine before the restore runs.
@@ -985,10 +985,10 @@ public class PlayerController : MonoBehaviour
         yield return new WaitForSeconds(1.3f);
         isWuDiDaPao = false;
         AudioController.Play("skill_renjiandapao");
-        heroRigidbody.velocity = new Vector2(_forece, 40);
+        heroRigidbody.velocity = new Vector2(_force, 40);
         mHeroSpeed = mHeroSpeedTemp01;
         transColor.DOFade(1, 0.1f);
-        Camera.main.DOShakeRotation(1, 3, 80, 90).OnComplete(RestCamera);
+        Camera.main.DOShakeRotation(1, 3, 80, 90).OnComplete(ResetCamera);
         yield return new WaitForSeconds(20);
         Camera.main.GetComponent<CameraFollow>().smoothTime = 0.1f;
     }
@@ -1031,7 +1031,7 @@ public class PlayerController : MonoBehaviour
         isWuDi02 = false;
     }
     #endregion
-    void RestCamera()
+    void ResetCamera()
     {
         // Shake tweens leave a rotation behind, so the camera is snapped back to identity when
         // each one completes.

@@ -37,7 +37,7 @@ public class Skill_ZhaDan : MonoBehaviour {
 		yield return new WaitForSeconds(TimeExplosion);
 		if(isShake)
 		{
-			cameraMain.DOShakeRotation(1f,4,20,90).OnComplete(RestCamera);
+			cameraMain.DOShakeRotation(1f,4,20,90).OnComplete(ResetCamera);
 		}
 		Instantiate(effect_skill_zhadan02, transform.position, Quaternion.Euler(0,0,0));
 		Destroy(gameObject);
@@ -47,14 +47,14 @@ public class Skill_ZhaDan : MonoBehaviour {
 		if (col.gameObject.tag == "monster" ||col.gameObject.tag == "neutral") {
 			if(isShake)
 			{
-				cameraMain.DOShakeRotation(1f,4,20,90).OnComplete(RestCamera);
+				cameraMain.DOShakeRotation(1f,4,20,90).OnComplete(ResetCamera);
 			}
 			Instantiate(effect_skill_zhadan02, transform.position, Quaternion.Euler(0,0,0));
 			Destroy(gameObject);
 		}
 	}
 
-	void RestCamera()
+	void ResetCamera()
 	{
 		// The shake leaves the camera rotated, so the rotation is reset to identity afterwards.
 		cameraMain.transform.rotation = Quaternion.Euler(0,0,0);
