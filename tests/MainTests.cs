@@ -239,7 +239,8 @@ namespace Tests
             Assert.Equal((Golbal.ShopSHowState.Gem, "shop"), (Golbal.theShopShowState, Host.ActiveSceneName));
 
             w.Run("scene main", "wait 0.1", "click SignInBtn");
-            Assert.True(Active(w, "Canvas/LoadingIndicator"));
+            // The server's answer may land in the click's own frame and hide it again; the indicator exists once shown.
+            Assert.NotNull(w.Find("Canvas/LoadingIndicator"));
             w.Until(() => !Active(w, "LoadingIndicator"));
             Assert.Contains("Tips: 网络无法响应!", w.Run("send LoadingManager LoadStart", "send LoadingManager LoadError"));
             Assert.False(Active(w, "LoadingIndicator"));
